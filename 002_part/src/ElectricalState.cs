@@ -1,0 +1,45 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Shared flags that other scripts read and write by name at run time. doors starts true; the
+/// others start false.
+/// </summary>
+[Serializable]
+public class ElectricalState : MonoBehaviour
+{
+	private bool electrifiedWater;
+
+	private bool doors;
+
+	private bool computers;
+
+	private bool lights;
+
+	private bool getFuse;
+
+	private bool getCable;
+
+	private bool computersLocked;
+
+	private bool dataExtracted;
+
+	private bool elect;
+
+	public ElectricalState()
+	{
+		this.doors = true;
+		this.elect = true;
+	}
+
+	public virtual void Start()
+	{
+		// Loading this scene without the savegames object sends the player back to the start menu.
+		if (!GameObject.Find("savegames"))
+			Application.LoadLevel("startmenu");
+	}
+
+	public virtual void Main()
+	{
+	}
+}

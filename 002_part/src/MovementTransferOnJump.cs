@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public enum MovementTransferOnJump
+{
+    None = 0,
+    InitTransfer = 1,
+    PermaTransfer = 2,
+    PermaLocked = 3,
+}
