@@ -3,6 +3,10 @@ using Tiger = UnityEngine;
 
 [Serializable]
 public partial class FrameListener : Tiger.MonoBehaviour {
+		private static bool paused;
+		private static bool supraPaused;
+		private static bool autoDest;
+
 		public FrameListener() // constructor
 		{ }
 

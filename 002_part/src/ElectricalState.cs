@@ -8,15 +8,15 @@ using UnityEngine;
 [Serializable]
 public class ElectricalState : MonoBehaviour
 {
-	private bool electrifiedWater;
+	public bool electrifiedWater;
 
-	private bool doors;
+	public bool doors;
 
-	private bool computers;
+	public bool computers;
 
 	private bool lights;
 
-	private bool getFuse;
+	public bool getFuse;
 
 	private bool getCable;
 

@@ -1,0 +1,54 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StartMenuTests : GameTest
+{
+    static StartMenu Menu()
+    {
+        Make("savegames").AddComponent<az>();
+        var menu = Make("menu").AddComponent<StartMenu>();
+        menu.LogoText = Tex("LogoText");
+        menu.LogoText2 = Tex("LogoText2");
+        menu.backdropHelp = Tex("backdropHelp");
+        menu.backdropLoad = Tex("backdropLoad");
+        menu.backdropCredits = Tex("backdropCredits");
+        menu.mailTexture = Tex("mailTexture");
+        menu.textSound = Sound("text");
+        return menu;
+    }
+
+    [Fact]
+    public void NewGameWithoutSaveGoesThroughTheIntroPagesAndLoadsLevel1()
+    {
+        Menu();
+        Host.Run(10);
+        Assert.Equal(new[] { "NEW GAME", "HELP", "CREDITS" }, Texts("button"));
+        Assert.Contains("LOST COLONY", Texts("label"));
+        Press("NEW GAME");
+        Assert.Equal(new[] { "backdropHelp", "NEXT" }, Texts());
+        Press("NEXT");
+        Assert.Equal(new[] { "mailTexture", "NEXT" }, Texts());
+        Press("NEXT");
+        Assert.Equal("level1", Application.loadedLevelName);
+        Assert.Equal(0, PlayerPrefs.GetInt("savedGame"));
+        Assert.True(GameObject.Find("savegames"));
+        Assert.False(GameObject.Find("menu"));
+    }
+
+    [Fact]
+    public void WithASaveTheMenuShowsContinueAndNewGameAsksToConfirm()
+    {
+        PlayerPrefs.SetInt("savedGame", 1);
+        Menu();
+        Host.Run(10);
+        Assert.Equal(new[] { "CONTINUE", "NEW GAME", "HELP", "CREDITS" }, Texts("button"));
+        Press("NEW GAME");
+        Assert.Contains("You will lose all your saved data\nAre you sure?", Texts("box"));
+        Press("CANCEL");
+        Assert.Contains("CONTINUE", Texts("button"));
+        Press("NEW GAME");
+        Press("OK");
+        Assert.Equal(new[] { "backdropHelp", "NEXT" }, Texts());
+    }
+}
