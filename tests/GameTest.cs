@@ -53,15 +53,16 @@ public abstract class GameTest
         return a;
     }
 
-    /// <summary>GeneralScripts as level1 holds it, with the Player and the objective blip.</summary>
+    /// <summary>GeneralScripts as level1 holds it, with the Player, the objective blip and the savegames object.</summary>
     protected static GameObject GeneralScripts()
     {
+        var player = GameObject.Find("Player") ?? Make("Player");
         var gs = Make("GeneralScripts");
         gs.AddComponent<ElectricalState>();
-        gs.AddComponent<subtitles>().playerObject = Make("Player").transform;
-        gs.AddComponent<CompteRebour>().playerObject = GameObject.Find("Player").transform;
-        Make("objectiveBlip");
-        Make("savegames").AddComponent<az>();
+        gs.AddComponent<subtitles>().playerObject = player.transform;
+        gs.AddComponent<CompteRebour>().playerObject = player.transform;
+        if (!GameObject.Find("objectiveBlip")) Make("objectiveBlip");
+        if (!GameObject.Find("savegames")) Make("savegames");
         return gs;
     }
 

@@ -52,3 +52,46 @@ public class StartMenuTests : GameTest
         Assert.Equal(new[] { "backdropHelp", "NEXT" }, Texts());
     }
 }
+
+public class StartMenuBranchTests : GameTest
+{
+    [Fact]
+    public void HelpCreditsAndTheirLinks()
+    {
+        var menu = Make("menu").AddComponent<StartMenu>();
+        Host.Run(1f);
+        Assert.Equal(new string[] { null }, Texts("texture"));
+        Host.Run(2f);
+        Host.Click(300, 300);
+        Host.Step();
+        Assert.Contains("url: http://sponsor.example/redirect.php", Host.Printed);
+        Host.Run(7f);
+        Press("HELP");
+        Assert.Equal("BACK", Assert.Single(Texts("button")));
+        Press("BACK");
+        Press("CREDITS");
+        Press("", 0);
+        Press("", 1);
+        Assert.Equal(new[] { "url: http://www.composer-page.example/", "url: http://www.studio-site.example/" },
+            Host.Printed.Where(l => l.StartsWith("url: http://www.")));
+        Press("BACK");
+        Assert.Contains("HELP", Texts("button"));
+    }
+
+    [Fact]
+    public void ContinueLoadsLevel1WithTheSaveRestored()
+    {
+        var saves = Level1.SaveGames();
+        saves.NewGame();
+        Host.Run(0.1f);
+        GameObject.Find("Player").GetComponent<PlayerDamage>().hitPoints = 42;
+        Host.Tap("f4");
+        Application.LoadLevel("startmenu");
+        Host.Step();
+        Make("menu").AddComponent<StartMenu>();
+        Host.Run(10f);
+        Press("CONTINUE");
+        Assert.Equal("level1", Application.loadedLevelName);
+        Assert.Equal(42, GameObject.Find("Player").GetComponent<PlayerDamage>().hitPoints);
+    }
+}

@@ -1,0 +1,65 @@
+using UnityEngine;
+
+/// <summary>The objects of level1 that saving and loading find by name, as the scene holds them.</summary>
+public static class Level1
+{
+    public static az SaveGames()
+    {
+        var saves = new GameObject("savegames").AddComponent<az>();
+        saves.totalList = new[] { Host.Prefab(new GameObject("Zombie")), Host.Prefab(new GameObject("Medkit")), Host.Prefab(new GameObject("AmmoBox")) };
+        Host.RegisterLevel("level1", Build);
+        return saves;
+    }
+
+    static GameObject Make(string name, GameObject parent = null, Vector3 position = default)
+    {
+        var go = new GameObject(name);
+        go.transform.position = position;
+        if (parent) go.transform.parent = parent.transform;
+        return go;
+    }
+
+    static void Build()
+    {
+        var player = Make("Player");
+        player.tag = "Player";
+        player.AddComponent<PlayerDamage>();
+        player.AddComponent<CharacterController>();
+        var gs = Make("GeneralScripts");
+        gs.AddComponent<ElectricalState>();
+        gs.AddComponent<subtitles>().playerObject = player.transform;
+        gs.AddComponent<CompteRebour>().playerObject = player.transform;
+        Make("objectiveBlip");
+        Make("Zombie", Make("ZombiesList"), new Vector3(1, 0, 2));
+        Make("Medkit", Make("MedikitsList"), new Vector3(3, 0, 4));
+        Make("AmmoBox", Make("AmmoboxesList"), new Vector3(5, 0, 6));
+        var doors = Make("DoorsList");
+        foreach (var name in new[] { "Door1", "montant", "DoorElevDown", "DoorElevUp" })
+            Make(name, doors).AddComponent<OpenDoor>();
+        Make("Main Camera", player);
+        var cam = Make("Weapon Camera", player);
+        var weapons = cam.AddComponent<playerweapons>();
+        weapons.weapons = new[] { Make("MP5", cam), Make("Shotgun", cam) };
+        foreach (var w in weapons.weapons) w.AddComponent<gunscript>();
+        var pick = Make("ShotGunToPick").AddComponent<PickWeapon>();
+        pick.weaponToPick = weapons.weapons[1];
+        var sas = Make("DoorSasIntPar");
+        sas.AddComponent<OpenDoor>();
+        sas.AddComponent<DoorSasInt>();
+        Make("ComputerElectrical").AddComponent<ComputerElectrical>();
+        Make("spawn", Make("spawnPosBottom")).AddComponent<spawnZombies>();
+        var saves = Make("SaveColliders");
+        Trigger(Make("SaveElec1", saves, new Vector3(100, 0, 0))).AddComponent<saveElec>().textSound = new AudioClip { name = "checkpoint" };
+        Trigger(Make("SaveCorridor", saves, new Vector3(50, 0, 0))).AddComponent<saveCorridor>().textSound = new AudioClip { name = "checkpoint" };
+        Trigger(Make("SaveSecondFloor", saves, new Vector3(150, 0, 0))).AddComponent<saveCorridor>();
+        Make("FuseTake").AddComponent<fuse>();
+    }
+
+    static GameObject Trigger(GameObject go)
+    {
+        var box = go.AddComponent<BoxCollider>();
+        box.size = new Vector3(4, 4, 4);
+        box.isTrigger = true;
+        return go;
+    }
+}
