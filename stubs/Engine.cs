@@ -134,6 +134,8 @@ namespace UnityEngine
 
         public void SendMessage(string m) => go.SendMessage(m);
         public void SendMessage(string m, object v) => go.SendMessage(m, v);
+        /// <summary>Keeps a constant 0.0f a value: C# would otherwise bind it to the options overload.</summary>
+        public void SendMessage(string m, float v) => go.SendMessage(m, (object)v);
         public void SendMessage(string m, object v, SendMessageOptions o) => go.SendMessage(m, v, o);
         public void SendMessage(string m, SendMessageOptions o) => go.SendMessage(m, o);
         public void BroadcastMessage(string m) => go.BroadcastMessage(m);
