@@ -25,7 +25,7 @@ public abstract class GameTest
     protected static T Field<T>(object target, string name) =>
         (T)UnityScript.Lang.UnityRuntimeServices.GetProperty(target, name);
 
-    protected static GameObject Make(string name, GameObject parent = null, Vector3 position = default)
+    internal static GameObject Make(string name, GameObject parent = null, Vector3 position = default)
     {
         var go = new GameObject(name);
         go.transform.position = position;

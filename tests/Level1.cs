@@ -1,4 +1,5 @@
 using UnityEngine;
+using static GameTest;
 
 /// <summary>The objects of level1 that saving and loading find by name, as the scene holds them.</summary>
 public static class Level1
@@ -9,14 +10,6 @@ public static class Level1
         saves.totalList = new[] { Host.Prefab(new GameObject("Zombie")), Host.Prefab(new GameObject("Medkit")), Host.Prefab(new GameObject("AmmoBox")) };
         Host.RegisterLevel("level1", Build);
         return saves;
-    }
-
-    static GameObject Make(string name, GameObject parent = null, Vector3 position = default)
-    {
-        var go = new GameObject(name);
-        go.transform.position = position;
-        if (parent) go.transform.parent = parent.transform;
-        return go;
     }
 
     static void Build()
