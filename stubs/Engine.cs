@@ -137,10 +137,8 @@ namespace UnityEngine
         /// <summary>Keeps a constant 0.0f a value: C# would otherwise bind it to the options overload.</summary>
         public void SendMessage(string m, float v) => go.SendMessage(m, (object)v);
         public void SendMessage(string m, object v, SendMessageOptions o) => go.SendMessage(m, v, o);
-        public void SendMessage(string m, SendMessageOptions o) => go.SendMessage(m, o);
         public void BroadcastMessage(string m) => go.BroadcastMessage(m);
         public void BroadcastMessage(string m, object v) => go.BroadcastMessage(m, v);
-        public void BroadcastMessage(string m, object v, SendMessageOptions o) => go.BroadcastMessage(m, v, o);
         public void SendMessageUpwards(string m) => go.SendMessageUpwards(m);
         public void SendMessageUpwards(string m, object v, SendMessageOptions o) => go.SendMessageUpwards(m, v, o);
         public void SendMessageUpwards(string m, SendMessageOptions o) => go.SendMessageUpwards(m, o);
@@ -203,7 +201,6 @@ namespace UnityEngine
         public int layer;
         public bool active = true;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool place)
         {
@@ -265,10 +262,8 @@ namespace UnityEngine
         public void SendMessage(string m) => Host.Send(new[] { this }, m, null, false, true);
         public void SendMessage(string m, object v) => Host.Send(new[] { this }, m, v, true, true);
         public void SendMessage(string m, object v, SendMessageOptions o) => Host.Send(new[] { this }, m, v, true, o == 0);
-        public void SendMessage(string m, SendMessageOptions o) => Host.Send(new[] { this }, m, null, false, o == 0);
         public void BroadcastMessage(string m) => Host.Send(Tree(), m, null, false, true);
         public void BroadcastMessage(string m, object v) => Host.Send(Tree(), m, v, true, true);
-        public void BroadcastMessage(string m, object v, SendMessageOptions o) => Host.Send(Tree(), m, v, true, o == 0);
         public void SendMessageUpwards(string m) => Host.Send(Up(), m, null, false, true);
         public void SendMessageUpwards(string m, object v, SendMessageOptions o) => Host.Send(Up(), m, v, true, o == 0);
         public void SendMessageUpwards(string m, SendMessageOptions o) => Host.Send(Up(), m, null, false, o == 0);

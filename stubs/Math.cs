@@ -181,7 +181,6 @@ namespace UnityEngine
 
     public sealed class Mathf
     {
-        public const float PI = MathF.PI;
         public static float Floor(float f) => MathF.Floor(f);
         public static float Cos(float f) => MathF.Cos(f);
         public static float Clamp01(float f) => Math.Clamp(f, 0f, 1f);
