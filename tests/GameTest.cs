@@ -33,9 +33,9 @@ public abstract class GameTest
         return go;
     }
 
-    protected static GameObject Box(string name, Vector3 position, Vector3 size, bool trigger = false, int layer = 0)
+    internal static GameObject Box(string name, Vector3 position, Vector3 size, bool trigger = false, int layer = 0, GameObject parent = null)
     {
-        var go = Make(name, null, position);
+        var go = Make(name, parent, position);
         go.layer = layer;
         var box = go.AddComponent<BoxCollider>();
         box.size = size;

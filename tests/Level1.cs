@@ -42,17 +42,9 @@ public static class Level1
         Make("ComputerElectrical").AddComponent<ComputerElectrical>();
         Make("spawn", Make("spawnPosBottom")).AddComponent<spawnZombies>();
         var saves = Make("SaveColliders");
-        Trigger(Make("SaveElec1", saves, new Vector3(100, 0, 0))).AddComponent<saveElec>().textSound = new AudioClip { name = "checkpoint" };
-        Trigger(Make("SaveCorridor", saves, new Vector3(50, 0, 0))).AddComponent<saveCorridor>().textSound = new AudioClip { name = "checkpoint" };
-        Trigger(Make("SaveSecondFloor", saves, new Vector3(150, 0, 0))).AddComponent<saveCorridor>();
+        Box("SaveElec1", new Vector3(100, 0, 0), new Vector3(4, 4, 4), trigger: true, parent: saves).AddComponent<saveElec>().textSound = new AudioClip { name = "checkpoint" };
+        Box("SaveCorridor", new Vector3(50, 0, 0), new Vector3(4, 4, 4), trigger: true, parent: saves).AddComponent<saveCorridor>().textSound = new AudioClip { name = "checkpoint" };
+        Box("SaveSecondFloor", new Vector3(150, 0, 0), new Vector3(4, 4, 4), trigger: true, parent: saves).AddComponent<saveCorridor>();
         Make("FuseTake").AddComponent<fuse>();
-    }
-
-    static GameObject Trigger(GameObject go)
-    {
-        var box = go.AddComponent<BoxCollider>();
-        box.size = new Vector3(4, 4, 4);
-        box.isTrigger = true;
-        return go;
     }
 }
