@@ -121,9 +121,10 @@ public class CombatTests : GameTest
     [Fact]
     public void APatrolZombieWalksItsWayPointsAttacksAndSearches()
     {
-        var a = Make("A", null, new Vector3(0, 0, 10)).AddComponent<AutoWayPoint>();
-        var b = Make("B", null, new Vector3(0, 0, 20)).AddComponent<AutoWayPoint>();
+        // The farthest way point is built first, so only the closest one found can start the patrol at A.
         var c = Make("C", null, new Vector3(10, 0, 20)).AddComponent<AutoWayPoint>();
+        var b = Make("B", null, new Vector3(0, 0, 20)).AddComponent<AutoWayPoint>();
+        var a = Make("A", null, new Vector3(0, 0, 10)).AddComponent<AutoWayPoint>();
         a.connected = new[] { b };
         b.connected = new[] { a, c };
         c.connected = new[] { b };

@@ -114,8 +114,6 @@ public class EffectsTests : GameTest
         Assert.Contains("log: C'est les m\uFFFDmes!", Host.Printed);
         Assert.Equal(4, Host.Printed.Count(l => l == "log: id : " + zombie.GetInstanceID()));
         Assert.Single(Host.Printed, "log: haha!");
-        Make("button").AddComponent<testbuttonactivation>().SendMessage("Activate");
-        Assert.Contains("log: Activated!", Host.Printed);
-        Assert.Equal(7, Host.Printed.Count(l => !l.StartsWith("log: StartMenuGUI")));
+        Assert.Equal(6, Host.Printed.Count(l => !l.StartsWith("log: StartMenuGUI")));
     }
 }

@@ -54,7 +54,7 @@ public abstract class GameTest
     }
 
     /// <summary>GeneralScripts as level1 holds it, with the Player, the objective blip and the savegames object.</summary>
-    protected static GameObject GeneralScripts()
+    internal static GameObject GeneralScripts()
     {
         var player = GameObject.Find("Player") ?? Make("Player");
         var gs = Make("GeneralScripts");

@@ -18,11 +18,7 @@ public static class Level1
         player.tag = "Player";
         player.AddComponent<PlayerDamage>();
         player.AddComponent<CharacterController>();
-        var gs = Make("GeneralScripts");
-        gs.AddComponent<ElectricalState>();
-        gs.AddComponent<subtitles>().playerObject = player.transform;
-        gs.AddComponent<CompteRebour>().playerObject = player.transform;
-        Make("objectiveBlip");
+        GeneralScripts();
         Make("Zombie", Make("ZombiesList"), new Vector3(1, 0, 2));
         Make("Medkit", Make("MedikitsList"), new Vector3(3, 0, 4));
         Make("AmmoBox", Make("AmmoboxesList"), new Vector3(5, 0, 6));

@@ -104,8 +104,7 @@ public class PadElevatorTests : GameTest
         Assert.Equal(floor.transform, player.transform.parent);
         Assert.True(collider.playerOnit);
         player.transform.parent = null;
-        floor.transform.position = new Vector3(0, 0.5f, 0);
-        Host.Step();
+        collider.OnTriggerEnter(player.GetComponent<Collider>());
         Assert.Null(player.transform.parent);
         player.transform.position = new Vector3(20, 0, 0);
         Host.Step();

@@ -82,7 +82,12 @@ public class PlayerTests : GameTest
         Host.Step();
         Assert.True(Playing(mp5.gameObject, "TakeOut"));
         Assert.Equal(2, mp5.transform.GetChild(0).GetComponent<Animation>()["TakeOut"].speed);
+        Host.Run(0.26f);
         Host.Tap("2");
+        Assert.False(Playing(shotgun.gameObject, "TakeOut"));
+        Host.Run(0.4f);
+        Host.Tap("1");
+        Assert.True(Playing(mp5.gameObject, "TakeOut"));
         Host.Run(0.6f);
 
         Host.Press("Fire1");

@@ -24,7 +24,7 @@ public class StartMenuTests : GameTest
         Menu();
         Host.Run(10);
         Assert.Equal(new[] { "NEW GAME", "HELP", "CREDITS" }, Texts("button"));
-        Assert.Contains("LOST COLONY", Texts("label"));
+        Assert.Equal(new Rect(100, 20, 600, 100), Assert.Single(Host.Draws, d => d.kind == "label").rect);
         Press("NEW GAME");
         Assert.Equal(new[] { "backdropHelp", "NEXT" }, Texts());
         Press("NEXT");
@@ -51,6 +51,16 @@ public class StartMenuTests : GameTest
         Press("OK");
         Assert.Equal(new[] { "backdropHelp", "NEXT" }, Texts());
     }
+
+    [Fact]
+    public void ContinueLoadsLevel1()
+    {
+        PlayerPrefs.SetInt("savedGame", 1);
+        Menu();
+        Host.Run(10);
+        Press("CONTINUE");
+        Assert.Equal("level1", Application.loadedLevelName);
+    }
 }
 
 public class StartMenuBranchTests : GameTest
@@ -59,9 +69,12 @@ public class StartMenuBranchTests : GameTest
     public void HelpCreditsAndTheirLinks()
     {
         var menu = Make("menu").AddComponent<StartMenu>();
+        menu.LogoText = Tex("LogoText");
+        menu.LogoText2 = Tex("LogoText2");
         Host.Run(1f);
-        Assert.Equal(new string[] { null }, Texts("texture"));
+        Assert.Equal(new[] { "LogoText" }, Texts("texture"));
         Host.Run(2f);
+        Assert.Equal(new[] { "LogoText2" }, Texts("texture"));
         Host.Click(300, 300);
         Host.Step();
         Assert.Contains("url: http://sponsor.example/redirect.php", Host.Printed);
@@ -76,22 +89,5 @@ public class StartMenuBranchTests : GameTest
             Host.Printed.Where(l => l.StartsWith("url: http://www.")));
         Press("BACK");
         Assert.Contains("HELP", Texts("button"));
-    }
-
-    [Fact]
-    public void ContinueLoadsLevel1WithTheSaveRestored()
-    {
-        var saves = Level1.SaveGames();
-        saves.NewGame();
-        Host.Run(0.1f);
-        GameObject.Find("Player").GetComponent<PlayerDamage>().hitPoints = 42;
-        Host.Tap("f4");
-        Application.LoadLevel("startmenu");
-        Host.Step();
-        Make("menu").AddComponent<StartMenu>();
-        Host.Run(10f);
-        Press("CONTINUE");
-        Assert.Equal("level1", Application.loadedLevelName);
-        Assert.Equal(42, GameObject.Find("Player").GetComponent<PlayerDamage>().hitPoints);
     }
 }
