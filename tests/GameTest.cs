@@ -15,7 +15,6 @@ public abstract class GameTest
         SetStatic(typeof(FrameListener), "paused", false);
         SetStatic(typeof(FrameListener), "supraPaused", false);
         SetStatic(typeof(FrameListener), "autoDest", true);
-        gunscript.takingOut = false;
         playerweapons.autoFire = false;
     }
 

@@ -29,7 +29,7 @@ public static class Level1
         var cam = Make("Weapon Camera", player);
         var weapons = cam.AddComponent<playerweapons>();
         weapons.weapons = new[] { Make("MP5", cam), Make("Shotgun", cam) };
-        foreach (var w in weapons.weapons) w.AddComponent<gunscript>();
+        foreach (var w in weapons.weapons) { w.AddComponent<gunscript>(); w.AddComponent<weaponlocking>(); }
         var pick = Make("ShotGunToPick").AddComponent<PickWeapon>();
         pick.weaponToPick = weapons.weapons[1];
         var sas = Make("DoorSasIntPar");

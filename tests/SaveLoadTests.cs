@@ -69,6 +69,7 @@ public class SaveLoadTests : GameTest
         Get<PlayerDamage>("Player").hitPoints = 60;
         GameObject.Find("Player").transform.position = new Vector3(10, 2, 30);
         Get<gunscript>("Shotgun").clips = 5;
+        Get<spawnZombies>("spawn").alreayTriggered = true;
         Host.Run(1.2f);
         Host.Tap("f4");
 
@@ -90,6 +91,7 @@ public class SaveLoadTests : GameTest
         Assert.Equal(new Vector3(10, 2, 30), GameObject.Find("Player").transform.position);
         Assert.Equal(5, Get<gunscript>("Shotgun").clips);
         Assert.True(Field<bool>(Get<saveCorridor>("SaveColliders/SaveCorridor"), "alreadySaved1"));
+        Assert.True(Get<spawnZombies>("spawn").alreayTriggered);
     }
 
     [Fact]
@@ -103,6 +105,12 @@ public class SaveLoadTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("savedGame"));
         Assert.Equal(100, Get<PlayerDamage>("Player").hitPoints);
         Assert.True(GameObject.Find("FuseTake"));
+        // The load above came during the MP5's take-out; the new level's guns still answer.
+        Host.Run(0.6f);
+        Host.Tap("2");
+        Host.Run(0.6f);
+        Host.Tap("Fire1");
+        Assert.Equal(29, Get<gunscript>("Shotgun").ammoLeft);
     }
 
     [Fact]

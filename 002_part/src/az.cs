@@ -345,6 +345,7 @@ public class az : UnityEngine.MonoBehaviour
         RuntimeServices.SetProperty(this.saveCorridor.GetComponent("saveCorridor"), "alreadySaved2", bool.Parse(UnityEngine.PlayerPrefs.GetString("saveCorridorAlready2")));
         RuntimeServices.SetProperty(this.saveCorridorBottom.GetComponent("saveCorridor"), "alreadySaved1", bool.Parse(UnityEngine.PlayerPrefs.GetString("saveCorridorBottomAlready1")));
         RuntimeServices.SetProperty(this.saveCorridorBottom.GetComponent("saveCorridor"), "alreadySaved2", bool.Parse(UnityEngine.PlayerPrefs.GetString("saveCorridorBottomAlready2")));
+        RuntimeServices.SetProperty(this.spawnPosBottom.transform.GetChild(0).GetComponent("spawnZombies"), "alreayTriggered", bool.Parse(UnityEngine.PlayerPrefs.GetString("destroySpawn")));
     }
     /// <summary>
     /// Returns the index in totalList whose name equals prefabName, or -1 after logging when there

@@ -24,6 +24,15 @@ public class gunscript : MonoBehaviour
 
 	private bool selected;
 
+	/// <summary>
+	/// A level load during a take-out destroys the coroutine that would clear takingOut, so a
+	/// level's guns start with it clear.
+	/// </summary>
+	public virtual void Awake()
+	{
+		takingOut = false;
+	}
+
 	public virtual void Fire()
 	{
 		if (selected && ammoLeft > 0)
