@@ -401,19 +401,19 @@ namespace UnityEngine
             for (int n = (int)Math.Round(seconds / FrameTime); n > 0; n--) Step();
         }
 
-        /// <summary>One frame: physics, Start, Update, coroutines, Invoke, LateUpdate, OnGUI, then destroys and a level load.</summary>
+        /// <summary>One frame: Start, physics, Update, coroutines, Invoke, LateUpdate, OnGUI, then destroys and a level load.</summary>
         public static void Step()
         {
             frame++;
             Time.deltaTime = FrameTime;
             Time.time = (float)(frame * (double)FrameTime);
-            Physics.Step();
             for (int pass = 0; pass < 10; pass++)
             {
                 var fresh = Scripts().Where(b => !b.started).ToList();
                 if (fresh.Count == 0) break;
                 foreach (var b in fresh) { b.started = true; Call(b, "Start"); }
             }
+            Physics.Step();
             foreach (var b in Scripts().Where(b => b.started)) Call(b, "Update");
             foreach (var c in coroutines.ToList())
             {

@@ -139,6 +139,9 @@ namespace UnityEngine
         static bool Overlap(Collider a, Collider b) =>
             a.Min.x <= b.Max.x && b.Min.x <= a.Max.x && a.Min.y <= b.Max.y && b.Min.y <= a.Max.y && a.Min.z <= b.Max.z && b.Min.z <= a.Max.z;
 
+        /// <summary>Triggers answer only pairs where one side has a Rigidbody or is a CharacterController.</summary>
+        static bool Moves(Collider c) => c.rigidbody || c is CharacterController;
+
         /// <summary>Moves the rigidbodies, sends OnCollisionEnter on contact, then the trigger messages.</summary>
         internal static void Step()
         {
@@ -177,7 +180,7 @@ namespace UnityEngine
             var now = new HashSet<(Collider, Collider)>();
             foreach (var t in all.Where(c => c.isTrigger))
                 foreach (var o in all)
-                    if (o.gameObject != t.gameObject && Overlap(t, o))
+                    if (o.gameObject != t.gameObject && (Moves(t) || Moves(o)) && Overlap(t, o))
                     {
                         now.Add((t, o));
                         t.gameObject.SendMessage(touching.Contains((t, o)) ? "OnTriggerStay" : "OnTriggerEnter", o, SendMessageOptions.DontRequireReceiver);

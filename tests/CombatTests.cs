@@ -8,7 +8,7 @@ public class CombatTests : GameTest
 
     static PlayerDamage Player(Vector3 position)
     {
-        var player = Box("Player", position, new Vector3(1, 2, 1));
+        var player = Controller("Player", position);
         player.tag = "Player";
         var hp = player.AddComponent<PlayerDamage>();
         hp.painSound = new[] { Sound("pain1"), Sound("pain2") };

@@ -76,9 +76,7 @@ public class DoorTests : GameTest
         var elevator = Door<DoorElevator>("elevator");
         var security = Door<DoorSecurity>("security");
         var server = Door<DoorServer>("server");
-        var unlock = Box("unlock", new Vector3(20, 0, 0), new Vector3(2, 2, 2), trigger: true).AddComponent<ColliderDoorServer>();
-        unlock.serverDoor = server.gameObject;
-        var player = Box("Player", Vector3.zero, Vector3.one);
+        var player = Controller("Player", Vector3.zero);
         player.tag = "Player";
         var outside = Make("outside").AddComponent<externalDoorActivation>();
         Host.Step();
@@ -101,7 +99,9 @@ public class DoorTests : GameTest
         Host.Step();
         Assert.Equal("The door is closed on this side\n I need to find another way to the server room.", Subtitle());
         Assert.False(Field<bool>(server.GetComponent<OpenDoor>(), "opening"));
-        player.transform.position = new Vector3(20, 0, 0);
+        // The Player already stands in the trigger on its first frame, as at a level's start.
+        var unlock = Box("unlock", Vector3.zero, new Vector3(2, 2, 2), trigger: true).AddComponent<ColliderDoorServer>();
+        unlock.serverDoor = server.gameObject;
         Host.Step();
         server.Activate();
         Assert.True(Field<bool>(server.GetComponent<OpenDoor>(), "opening"));

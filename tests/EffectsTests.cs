@@ -20,8 +20,10 @@ public class EffectsTests : GameTest
             return spawner;
         }
         var byTrigger = Spawner("byTrigger");
-        var player = Box("Player", new Vector3(50, 0, 0), Vector3.one);
+        Box("floor", new Vector3(0, -1.4f, 0), new Vector3(100, 1, 100));
+        var player = Controller("Player", new Vector3(50, 0, 0));
         Host.Step();
+        Assert.Empty(Named("zombie(Clone)"));
         player.transform.position = Vector3.zero;
         Host.Step();
         var spawned = Named("zombie(Clone)").Select(t => t.position).OrderBy(p => p.x).ToArray();

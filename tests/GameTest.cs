@@ -42,6 +42,9 @@ public abstract class GameTest
         return go;
     }
 
+    /// <summary>An object with the CharacterController the game's player has, so triggers answer it.</summary>
+    internal static GameObject Controller(string name, Vector3 position) => Make(name, null, position).AddComponent<CharacterController>().gameObject;
+
     protected static Texture2D Tex(string name) => new Texture2D { name = name };
     protected static AudioClip Sound(string name, float length = 1f) => new AudioClip { name = name, length = length };
 

@@ -72,7 +72,7 @@ public class PadElevatorTests : GameTest
         lift.doorUp = up.gameObject;
         var button = Make("button").AddComponent<buttonelevator>();
         button.targetElev = cab;
-        var player = Box("Player", Vector3.zero, Vector3.one);
+        var player = Controller("Player", Vector3.zero);
         Host.Step();
         Assert.Equal(cab.transform, player.transform.parent);
         button.Activate();
@@ -99,7 +99,7 @@ public class PadElevatorTests : GameTest
     {
         var floor = Box("floor", Vector3.zero, new Vector3(4, 4, 4), trigger: true);
         var collider = floor.AddComponent<ColliderElevator>();
-        var player = Box("Player", Vector3.zero, Vector3.one);
+        var player = Controller("Player", Vector3.zero);
         Host.Step();
         Assert.Equal(floor.transform, player.transform.parent);
         Assert.True(collider.playerOnit);

@@ -59,11 +59,11 @@ public class PowerTests : GameTest
     {
         GeneralScripts();
         Box("water", Vector3.zero, new Vector3(4, 1, 4), trigger: true).AddComponent<ElectrifiedWater>();
-        var player = Box("Player", Vector3.zero, Vector3.one);
+        var player = Controller("Player", Vector3.zero);
         player.tag = "Player";
         var hurt = player.AddComponent<PlayerDamage>();
         hurt.painSound = new[] { Sound("pain1"), Sound("pain2") };
-        var zombie = Box("zombie", new Vector3(50, 0, 0), Vector3.one);
+        var zombie = Controller("zombie", new Vector3(50, 0, 0));
         zombie.tag = "Ennemy";
         var zombieHurt = zombie.AddComponent<PlayerDamage>();
         zombieHurt.painSound = hurt.painSound;
