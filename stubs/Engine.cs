@@ -40,7 +40,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object o) => o is Object ob ? this == ob : o == null && !this;
         public override int GetHashCode() => id;
-        public override string ToString() => name + " (" + GetType().Name + ")";
 
         public static void Destroy(Object obj) => Destroy(obj, 0f);
         public static void Destroy(Object obj, float t)
@@ -133,8 +132,6 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type type) => go.GetComponentInChildren(type);
 
         public void SendMessage(string m) => go.SendMessage(m);
-        public void SendMessage(string m, object v) => go.SendMessage(m, v);
-        /// <summary>Keeps a constant 0.0f a value: C# would otherwise bind it to the options overload.</summary>
         public void SendMessage(string m, float v) => go.SendMessage(m, (object)v);
         public void SendMessage(string m, object v, SendMessageOptions o) => go.SendMessage(m, v, o);
         public void BroadcastMessage(string m) => go.BroadcastMessage(m);

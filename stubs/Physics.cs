@@ -52,10 +52,8 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point, normal;
-        public float distance;
         public Collider collider;
         public Transform transform => collider.transform;
-        public Rigidbody rigidbody => collider.rigidbody;
     }
 
     public struct ContactPoint
@@ -67,8 +65,6 @@ namespace UnityEngine
     {
         public ContactPoint[] contacts;
         public Collider collider;
-        public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
     }
 
     public sealed class Physics
@@ -118,7 +114,7 @@ namespace UnityEngine
                 if (Enter(origin, d, c.Min, c.Max, out var n) is float t && t <= best)
                 {
                     best = t;
-                    hit = new RaycastHit { point = origin + d * t, normal = n, distance = t, collider = c };
+                    hit = new RaycastHit { point = origin + d * t, normal = n, collider = c };
                 }
             }
             return hit.collider is object;

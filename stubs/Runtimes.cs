@@ -93,7 +93,6 @@ namespace Boo.Lang.Runtime
 
         public static string op_Addition(string lhs, string rhs) => lhs + rhs;
         public static string op_Addition(string lhs, int rhs) => lhs + Text(rhs);
-        public static string op_Addition(int lhs, string rhs) => Text(lhs) + rhs;
         public static string op_Addition(string lhs, float rhs) => lhs + Text(rhs);
         public static string op_Addition(float lhs, string rhs) => Text(lhs) + rhs;
 

@@ -28,7 +28,6 @@ namespace UnityEngine
         public static bool GetButton(string n) => held.Contains(n);
         public static bool GetButtonDown(string n) => down.Contains(n);
         public static bool GetButtonUp(string n) => up.Contains(n);
-        public static bool GetKey(string n) => held.Contains(n);
         public static bool GetKeyDown(string n) => down.Contains(n);
         public static bool GetKeyUp(string n) => up.Contains(n);
     }
