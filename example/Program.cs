@@ -8,24 +8,7 @@ using UnityEngine;
 
 Host.Output = Console.WriteLine;
 Host.UsePrefsFile(args.Length > 0 ? args[0] : "game.prefs.json");
-Host.RegisterLevel("startmenu", () =>
-{
-    new GameObject("savegames").AddComponent<az>();
-    var menu = new GameObject("StartMenu").AddComponent<StartMenu>();
-    Texture2D Blank(string name) => new Texture2D { name = name };
-    GUISkin Skin(string name) => new GUISkin { name = name };
-    menu.gSkin = Skin("gSkin");
-    menu.gSkin2 = Skin("gSkin2");
-    menu.gSkin3 = Skin("gSkin3");
-    menu.LogoText = Blank("LogoText");
-    menu.LogoText2 = Blank("LogoText2");
-    menu.backdrop = Blank("backdrop");
-    menu.backdropLoad = Blank("backdropLoad");
-    menu.backdropHelp = Blank("backdropHelp");
-    menu.backdropCredits = Blank("backdropCredits");
-    menu.mailTexture = Blank("mailTexture");
-    menu.textSound = new AudioClip { name = "textSound", length = 1 };
-});
+Host.RegisterLevel("startmenu", StartMenuLevel.Build);
 Application.LoadLevel("startmenu");
 Host.Step();
 Console.WriteLine("commands: run SECONDS | click X Y | press KEY | release KEY | tap KEY | screen | quit");
@@ -51,5 +34,28 @@ while ((line = Console.ReadLine()) != null)
         case "quit": return;
         case "": break;
         default: Console.WriteLine("unknown command: " + w[0]); break;
+    }
+}
+
+/// <summary>The "startmenu" level as the engine's scene holds it, with blank placeholder art.</summary>
+public static class StartMenuLevel
+{
+    public static void Build()
+    {
+        new GameObject("savegames").AddComponent<az>();
+        var menu = new GameObject("StartMenu").AddComponent<StartMenu>();
+        Texture2D Blank(string name) => new Texture2D { name = name };
+        GUISkin Skin(string name) => new GUISkin { name = name };
+        menu.gSkin = Skin("gSkin");
+        menu.gSkin2 = Skin("gSkin2");
+        menu.gSkin3 = Skin("gSkin3");
+        menu.LogoText = Blank("LogoText");
+        menu.LogoText2 = Blank("LogoText2");
+        menu.backdrop = Blank("backdrop");
+        menu.backdropLoad = Blank("backdropLoad");
+        menu.backdropHelp = Blank("backdropHelp");
+        menu.backdropCredits = Blank("backdropCredits");
+        menu.mailTexture = Blank("mailTexture");
+        menu.textSound = new AudioClip { name = "textSound", length = 1 };
     }
 }

@@ -4,18 +4,12 @@ using Xunit;
 
 public class StartMenuTests : GameTest
 {
-    static StartMenu Menu()
+    /// <summary>The start's own "startmenu" level, loaded as the start loads it.</summary>
+    internal static void Menu()
     {
-        Make("savegames").AddComponent<az>();
-        var menu = Make("menu").AddComponent<StartMenu>();
-        menu.LogoText = Tex("LogoText");
-        menu.LogoText2 = Tex("LogoText2");
-        menu.backdropHelp = Tex("backdropHelp");
-        menu.backdropLoad = Tex("backdropLoad");
-        menu.backdropCredits = Tex("backdropCredits");
-        menu.mailTexture = Tex("mailTexture");
-        menu.textSound = Sound("text");
-        return menu;
+        Host.RegisterLevel("startmenu", StartMenuLevel.Build);
+        Application.LoadLevel("startmenu");
+        Host.Step();
     }
 
     [Fact]
@@ -33,7 +27,7 @@ public class StartMenuTests : GameTest
         Assert.Equal("level1", Application.loadedLevelName);
         Assert.Equal(0, PlayerPrefs.GetInt("savedGame"));
         Assert.True(GameObject.Find("savegames"));
-        Assert.False(GameObject.Find("menu"));
+        Assert.False(GameObject.Find("StartMenu"));
     }
 
     [Fact]
@@ -68,9 +62,7 @@ public class StartMenuBranchTests : GameTest
     [Fact]
     public void HelpCreditsAndTheirLinks()
     {
-        var menu = Make("menu").AddComponent<StartMenu>();
-        menu.LogoText = Tex("LogoText");
-        menu.LogoText2 = Tex("LogoText2");
+        StartMenuTests.Menu();
         Host.Run(1f);
         Assert.Equal(new[] { "LogoText" }, Texts("texture"));
         Host.Run(2f);
