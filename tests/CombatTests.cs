@@ -10,8 +10,7 @@ public class CombatTests : GameTest
     {
         var player = Controller("Player", position);
         player.tag = "Player";
-        var hp = player.AddComponent<PlayerDamage>();
-        hp.painSound = new[] { Sound("pain1"), Sound("pain2") };
+        var hp = Damage(player);
         hp.hitPoints = hp.maxHitPoints = 1000;
         return hp;
     }

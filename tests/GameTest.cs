@@ -48,6 +48,14 @@ public abstract class GameTest
     protected static Texture2D Tex(string name) => new Texture2D { name = name };
     protected static AudioClip Sound(string name, float length = 1f) => new AudioClip { name = name, length = length };
 
+    /// <summary>The PlayerDamage that players and zombies carry, with its two pain sounds.</summary>
+    protected static PlayerDamage Damage(GameObject go)
+    {
+        var hp = go.AddComponent<PlayerDamage>();
+        hp.painSound = new[] { Sound("pain1"), Sound("pain2") };
+        return hp;
+    }
+
     protected static Animation Clips(GameObject go, params (string name, float length)[] clips)
     {
         var a = go.AddComponent<Animation>();

@@ -8,8 +8,7 @@ public class PlayerTests : GameTest
     public void DamageHealingTheHeartbeatAndDeath()
     {
         var player = Make("Player", null, new Vector3(1, 2, 3));
-        var hp = player.AddComponent<PlayerDamage>();
-        hp.painSound = new[] { Sound("pain1"), Sound("pain2") };
+        var hp = Damage(player);
         hp.healthBarTexture1 = Tex("bar1");
         hp.healthBarTexture2 = Tex("bar2");
         hp.screenTexture1 = Tex("deathScreen");

@@ -61,12 +61,10 @@ public class PowerTests : GameTest
         Box("water", Vector3.zero, new Vector3(4, 1, 4), trigger: true).AddComponent<ElectrifiedWater>();
         var player = Controller("Player", Vector3.zero);
         player.tag = "Player";
-        var hurt = player.AddComponent<PlayerDamage>();
-        hurt.painSound = new[] { Sound("pain1"), Sound("pain2") };
+        var hurt = Damage(player);
         var zombie = Controller("zombie", new Vector3(50, 0, 0));
         zombie.tag = "Ennemy";
-        var zombieHurt = zombie.AddComponent<PlayerDamage>();
-        zombieHurt.painSound = hurt.painSound;
+        var zombieHurt = Damage(zombie);
         Host.Run(3f);
         Assert.Equal(85, hurt.hitPoints);
         player.transform.position = new Vector3(-50, 0, 0);
@@ -182,8 +180,7 @@ public class PowerTests : GameTest
         var compte = GeneralScripts().GetComponent<CompteRebour>();
         var player = GameObject.Find("Player");
         player.transform.position = new Vector3(100, 50, 100);
-        var hp = player.AddComponent<PlayerDamage>();
-        hp.painSound = new[] { Sound("pain1"), Sound("pain2") };
+        var hp = Damage(player);
         hp.hitPoints = 1000;
         compte.maxExplosions = 3;
         compte.explosion = Host.Prefab(Make("explosion"));
