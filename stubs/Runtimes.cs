@@ -12,12 +12,12 @@ namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
     {
-        const BindingFlags Members = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        const BindingFlags Members = BindingFlags.Public | BindingFlags.DeclaredOnly;
 
         internal static object Call(object target, string name, object[] args)
         {
             var type = target as Type ?? target.GetType();
-            var flags = (target is Type ? BindingFlags.Static : BindingFlags.Instance) | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.FlattenHierarchy;
+            var flags = (target is Type ? BindingFlags.Static : BindingFlags.Instance) | BindingFlags.Public | BindingFlags.FlattenHierarchy;
             foreach (var m in type.GetMethods(flags).Where(m => m.Name == name))
             {
                 var ps = m.GetParameters();
@@ -31,7 +31,7 @@ namespace Boo.Lang.Runtime
         static bool Fits(object a, Type t) =>
             a == null ? !t.IsValueType : t.IsInstanceOfType(a) || a is IConvertible && !(a is string) && t.IsPrimitive;
 
-        /// <summary>A field or property of any visibility, searched up the class chain.</summary>
+        /// <summary>A public field or property, searched up the class chain, as the runtime sees it.</summary>
         internal static object Member(object target, string name, bool set, object value = null)
         {
             for (var t = target.GetType(); t != null; t = t.BaseType)

@@ -24,7 +24,7 @@ public class CompteRebour : MonoBehaviour
 
 	private object finalSec;
 
-	private bool started;
+	public bool started;
 
 	private bool explosionStarted;
 

@@ -41,7 +41,7 @@ public class ComputerElectrical : MonoBehaviour
 
 	private bool isDisplayed;
 
-	private int step;
+	public int step;
 
 	private int timeBeforeChange;
 

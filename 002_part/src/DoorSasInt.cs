@@ -11,9 +11,9 @@ public class DoorSasInt : MonoBehaviour
 
 	public string description;
 
-	private bool locked;
+	public bool locked;
 
-	private bool elec;
+	public bool elec;
 
 	private int timeBetweenclips;
 

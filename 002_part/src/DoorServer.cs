@@ -10,7 +10,7 @@ public class DoorServer : MonoBehaviour
 
 	public string description;
 
-	private bool openable;
+	public bool openable;
 
 	public DoorServer()
 	{

@@ -22,7 +22,7 @@ public class ElectricalState : MonoBehaviour
 
 	private bool computersLocked;
 
-	private bool dataExtracted;
+	public bool dataExtracted;
 
 	private bool elect;
 

@@ -7,7 +7,7 @@ public class OpenDoor : MonoBehaviour
 {
 	public bool alreadyOpened;
 
-	private bool opening;
+	public bool opening;
 
 	private bool opened;
 

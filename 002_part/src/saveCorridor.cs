@@ -4,8 +4,8 @@ using UnityEngine;
 public class saveCorridor : MonoBehaviour
 {
 	public GUISkin gSkin;
-	private bool alreadySaved1;
-	private bool alreadySaved2;
+	public bool alreadySaved1;
+	public bool alreadySaved2;
 	private GameObject saveObject;
 	/// <summary>
 	/// Negative start keeps the notice hidden until a save sets it.
