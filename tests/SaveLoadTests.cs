@@ -95,6 +95,26 @@ public class SaveLoadTests : GameTest
     }
 
     [Fact]
+    public void F5RestoresASaveWithNoItemsOrWithAnUnknownOne()
+    {
+        NewLevel1();
+        foreach (var item in new[] { "ZombiesList/Zombie", "MedikitsList/Medkit", "AmmoboxesList/AmmoBox", "ShotGunToPick" })
+            Object.Destroy(GameObject.Find(item));
+        Host.Step();
+        Host.Tap("f4");
+        Host.Tap("f5");
+        Host.Run(0.1f);
+        Assert.False(GameObject.Find("ShotGunToPick"));
+
+        Make("Bandage", GameObject.Find("MedikitsList"));
+        Get<PlayerDamage>("Player").hitPoints = 60;
+        Host.Tap("f4");
+        Host.Tap("f5");
+        Host.Run(0.1f);
+        Assert.Equal(60, Get<PlayerDamage>("Player").hitPoints);
+    }
+
+    [Fact]
     public void ANewGameLoadsLevel1WithoutRestoring()
     {
         var saves = NewLevel1();

@@ -107,8 +107,8 @@ public class az : UnityEngine.MonoBehaviour
         {
             UnityEngine.Transform transform;
             transform = ((UnityEngine.Transform)(RuntimeServices.Coerce(enumerator.Current, typeof(UnityEngine.Transform))));
-            // Enemies whose name does not match an entry in totalList are left out of the save.
-            // Medkits and ammo boxes are written even if GetPrefabId returns -1.
+            // Enemies, medkits and ammo boxes whose name does not match an entry in totalList are
+            // left out of the save.
             if (this.GetPrefabId(transform.name) > -1)
             {
                 text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("/ennemy*", this.GetPrefabId(transform.name)), "*"), transform.position.x), "*"), transform.position.y), "*"), transform.position.z));
@@ -122,20 +122,26 @@ public class az : UnityEngine.MonoBehaviour
         {
             UnityEngine.Transform transform2;
             transform2 = ((UnityEngine.Transform)(RuntimeServices.Coerce(enumerator2.Current, typeof(UnityEngine.Transform))));
-            text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("/medkit*", this.GetPrefabId(transform2.name)), "*"), transform2.position.x), "*"), transform2.position.y), "*"), transform2.position.z));
-            UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, transform2);
-            text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*", transform2.rotation.x), "*"), transform2.rotation.y), "*"), transform2.rotation.z), "*"), transform2.rotation.w));
-            UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, transform2);
+            if (this.GetPrefabId(transform2.name) > -1)
+            {
+                text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("/medkit*", this.GetPrefabId(transform2.name)), "*"), transform2.position.x), "*"), transform2.position.y), "*"), transform2.position.z));
+                UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, transform2);
+                text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*", transform2.rotation.x), "*"), transform2.rotation.y), "*"), transform2.rotation.z), "*"), transform2.rotation.w));
+                UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, transform2);
+            }
         }
         System.Collections.IEnumerator enumerator3 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.ammoList.transform);
         while (enumerator3.MoveNext())
         {
             UnityEngine.Transform transform3;
             transform3 = ((UnityEngine.Transform)(RuntimeServices.Coerce(enumerator3.Current, typeof(UnityEngine.Transform))));
-            text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("/ammoBoxes*", this.GetPrefabId(transform3.name)), "*"), transform3.position.x), "*"), transform3.position.y), "*"), transform3.position.z));
-            UnityScript.Lang.UnityRuntimeServices.Update(enumerator3, transform3);
-            text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*", transform3.rotation.x), "*"), transform3.rotation.y), "*"), transform3.rotation.z), "*"), transform3.rotation.w));
-            UnityScript.Lang.UnityRuntimeServices.Update(enumerator3, transform3);
+            if (this.GetPrefabId(transform3.name) > -1)
+            {
+                text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("/ammoBoxes*", this.GetPrefabId(transform3.name)), "*"), transform3.position.x), "*"), transform3.position.y), "*"), transform3.position.z));
+                UnityScript.Lang.UnityRuntimeServices.Update(enumerator3, transform3);
+                text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*", transform3.rotation.x), "*"), transform3.rotation.y), "*"), transform3.rotation.z), "*"), transform3.rotation.w));
+                UnityScript.Lang.UnityRuntimeServices.Update(enumerator3, transform3);
+            }
         }
         UnityEngine.PlayerPrefs.SetString("ennemyList", text);
         string text2 = string.Empty;
@@ -287,6 +293,12 @@ public class az : UnityEngine.MonoBehaviour
                 this.CreatePrefab(array2[0], int.Parse(array2[1]), prefabPosition, prefabRotation);
             }
         }
+        // When the saved flag is 1, "Activate" is sent to shotgunToPick once, whatever the number
+        // of restored items.
+        if (RuntimeServices.EqualityOperator(UnityEngine.PlayerPrefs.GetInt("ShotGunToPick"), 1))
+        {
+            this.shotgunToPick.SendMessage("Activate");
+        }
         string text2;
         text2 = UnityEngine.PlayerPrefs.GetString("listDoorsString");
         // An empty string means no door was open when the game was saved.
@@ -391,12 +403,6 @@ public class az : UnityEngine.MonoBehaviour
         if (RuntimeServices.EqualityOperator(prefabType, "ammoBoxes"))
         {
             gameObject.transform.parent = this.ammoList.transform;
-        }
-        // This check runs for every created prefab. When the saved flag is 1, "Activate" is sent
-        // to shotgunToPick once per restored item.
-        if (RuntimeServices.EqualityOperator(UnityEngine.PlayerPrefs.GetInt("ShotGunToPick"), 1))
-        {
-            this.shotgunToPick.SendMessage("Activate");
         }
     }
     public virtual void Main()
