@@ -114,10 +114,10 @@ public class AIZombieOld28022011 : MonoBehaviour
 		Vector3 lastVisiblePlayerPosition = target.position;
 		while (true)
 		{
+			if (target == null)
+				yield break;
 			if (CanSeeTarget())
 			{
-				if (target == null)
-					yield break;
 				float distance = Vector3.Distance(transform.position, target.position);
 				lastVisiblePlayerPosition = target.position;
 				// Inside dontComeCloserRange it only turns to face the player.
