@@ -15,7 +15,7 @@ public class DoorSasInt : MonoBehaviour
 
 	public bool elec;
 
-	private int timeBetweenclips;
+	private float timeBetweenclips;
 
 	private int count;
 
@@ -47,9 +47,8 @@ public class DoorSasInt : MonoBehaviour
 						RenderSettings.ambientLight = Color.white;
 					else
 						RenderSettings.ambientLight = Color.black;
-					// Truncated: at 10.2 plus 0.6 the stored 10 has already passed, so the next
-					// toggle comes next frame. At 10.6 plus 0.6 it waits past 11.
-					this.timeBetweenclips = (int)(Time.time + UnityEngine.Random.Range(0.5f, 0.7f));
+					// The next toggle waits 0.5 to 0.7 seconds.
+					this.timeBetweenclips = Time.time + UnityEngine.Random.Range(0.5f, 0.7f);
 					this.count = this.count - 1;
 				}
 				if (this.count == 0) {
