@@ -54,8 +54,9 @@ public class AIZombie : MonoBehaviour {
     }
     
     public virtual bool CanSeeTarget () {
-        // Past attackRange, this returns before the linecast, so founded keeps its last value.
-        if (Vector3.Distance(transform.position, target.position) > attackRange) {
+        // Without a target or past attackRange, this returns before the linecast, so founded keeps
+        // its last value.
+        if (target == null || Vector3.Distance(transform.position, target.position) > attackRange) {
             return false;
         }
         RaycastHit hit = new RaycastHit();
