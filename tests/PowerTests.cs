@@ -46,8 +46,7 @@ public class PowerTests : GameTest
         lights.Activate();
         Host.Step();
         Assert.Equal("Ah! Fiat Lux!", Subtitle());
-        Assert.True(state.computers);
-        state.computers = false;
+        Assert.False(state.computers);
         computers.Activate();
         Host.Step();
         Assert.True(state.computers);

@@ -14,7 +14,7 @@ public class ElectricalState : MonoBehaviour
 
 	public bool computers;
 
-	private bool lights;
+	public bool lights;
 
 	public bool getFuse;
 
