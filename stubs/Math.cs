@@ -184,6 +184,8 @@ namespace UnityEngine
         public static float Floor(float f) => MathF.Floor(f);
         public static float Cos(float f) => MathF.Cos(f);
         public static float Clamp01(float f) => Math.Clamp(f, 0f, 1f);
+        public static float Max(float a, float b) => MathF.Max(a, b);
+        public static float Min(float a, float b) => MathF.Min(a, b);
     }
 
     public sealed class Random

@@ -48,9 +48,9 @@ public class OpenDoorSlideLeft : MonoBehaviour
 		// units.
 		if (!opening)
 		{
-			if (transform.position.z >= initialZ)
+			if (transform.position.z > initialZ)
 			{
-				float num = transform.position.z - speed * Time.deltaTime;
+				float num = Mathf.Max(transform.position.z - speed * Time.deltaTime, initialZ);
 				Vector3 vector = transform.position;
 				vector.z = num;
 				transform.position = vector;
@@ -60,9 +60,9 @@ public class OpenDoorSlideLeft : MonoBehaviour
 				opened = false;
 			}
 		}
-		else if (transform.position.z <= initialZ + heightToMove)
+		else if (transform.position.z < initialZ + heightToMove)
 		{
-			float num = transform.position.z + speed * Time.deltaTime;
+			float num = Mathf.Min(transform.position.z + speed * Time.deltaTime, initialZ + heightToMove);
 			Vector3 vector = transform.position;
 			vector.z = num;
 			transform.position = vector;
