@@ -71,8 +71,8 @@ public class AIZombieOld28022011 : MonoBehaviour
 
 	public virtual bool CanSeeTarget()
 	{
-		// Beyond attackRange this returns early and leaves founded unchanged.
-		if (Vector3.Distance(transform.position, target.position) > attackRange)
+		// Without a target or beyond attackRange this returns early and leaves founded unchanged.
+		if (target == null || Vector3.Distance(transform.position, target.position) > attackRange)
 			return false;
 		RaycastHit hit = new RaycastHit();
 		if (Physics.Linecast(transform.position, target.position, out hit))
