@@ -12,8 +12,6 @@ namespace Boo.Lang.Runtime
 {
     public static class RuntimeServices
     {
-        const BindingFlags Members = BindingFlags.Public | BindingFlags.DeclaredOnly;
-
         internal static object Call(object target, string name, object[] args)
         {
             var type = target as Type ?? target.GetType();
@@ -31,23 +29,21 @@ namespace Boo.Lang.Runtime
         static bool Fits(object a, Type t) =>
             a == null ? !t.IsValueType : t.IsInstanceOfType(a) || a is IConvertible && !(a is string) && t.IsPrimitive;
 
-        /// <summary>A public field or property, searched up the class chain, as the runtime sees it.</summary>
+        /// <summary>A public field or property, as the runtime sees it.</summary>
         internal static object Member(object target, string name, bool set, object value = null)
         {
-            for (var t = target.GetType(); t != null; t = t.BaseType)
+            var t = target.GetType();
+            if (t.GetField(name, BindingFlags.Instance | BindingFlags.Public) is FieldInfo f)
             {
-                if (t.GetField(name, BindingFlags.Instance | Members) is FieldInfo f)
-                {
-                    if (!set) return f.GetValue(target);
-                    f.SetValue(target, Host.Convert(value, f.FieldType));
-                    return null;
-                }
-                if (t.GetProperty(name, BindingFlags.Instance | Members) is PropertyInfo p)
-                {
-                    if (!set) return p.GetValue(target);
-                    p.SetValue(target, Host.Convert(value, p.PropertyType));
-                    return null;
-                }
+                if (!set) return f.GetValue(target);
+                f.SetValue(target, Host.Convert(value, f.FieldType));
+                return null;
+            }
+            if (t.GetProperty(name, BindingFlags.Instance | BindingFlags.Public) is PropertyInfo p)
+            {
+                if (!set) return p.GetValue(target);
+                p.SetValue(target, Host.Convert(value, p.PropertyType));
+                return null;
             }
             throw new MissingMemberException(target.GetType().Name, name);
         }

@@ -86,25 +86,25 @@ public class DoorTests : GameTest
         security.Activate();
         Host.Step();
         Assert.Equal("This door is opened by the code-pad on the left.", Subtitle());
-        Assert.True(Field<bool>(corridor.GetComponent<OpenDoor>(), "opening"));
-        Assert.True(Field<bool>(elevator.GetComponent<OpenDoor>(), "opening"));
-        Assert.False(Field<bool>(security.GetComponent<OpenDoor>(), "opening"));
+        Assert.True(corridor.GetComponent<OpenDoor>().opening);
+        Assert.True(elevator.GetComponent<OpenDoor>().opening);
+        Assert.False(security.GetComponent<OpenDoor>().opening);
         state.doors = false;
         corridor.Activate();
         Host.Step();
         Assert.Equal("There is no electricity, I need to restore the power to open the doors.", Subtitle());
-        Assert.True(Field<bool>(corridor.GetComponent<OpenDoor>(), "opening"));
+        Assert.True(corridor.GetComponent<OpenDoor>().opening);
 
         server.Activate();
         Host.Step();
         Assert.Equal("The door is closed on this side\n I need to find another way to the server room.", Subtitle());
-        Assert.False(Field<bool>(server.GetComponent<OpenDoor>(), "opening"));
+        Assert.False(server.GetComponent<OpenDoor>().opening);
         // The Player already stands in the trigger on its first frame, as at a level's start.
         var unlock = Box("unlock", Vector3.zero, new Vector3(2, 2, 2), trigger: true).AddComponent<ColliderDoorServer>();
         unlock.serverDoor = server.gameObject;
         Host.Step();
         server.Activate();
-        Assert.True(Field<bool>(server.GetComponent<OpenDoor>(), "opening"));
+        Assert.True(server.GetComponent<OpenDoor>().opening);
         Assert.Equal(new Vector3(387.2882f, 113.7284f, 240.7848f), GameObject.Find("objectiveBlip").transform.position);
 
         outside.Activate();
@@ -137,7 +137,7 @@ public class DoorTests : GameTest
         sas.Activate();
         Host.Step();
         Assert.Equal("There is no electricity, I need to restore the power.", Subtitle());
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(sas, "locked", true);
+        sas.locked = true;
         sas.Activate();
         Host.Step();
         Assert.Equal("This door is locked. I need to find the central server to unlock it.", Subtitle());
@@ -157,15 +157,15 @@ public class DoorTests : GameTest
         button.Activate();
         Host.Run(0.5f);
         button.Activate();
-        Assert.True(Field<bool>(door1, "opening") == false && door1.isOpened());
+        Assert.True(door1.opening == false && door1.isOpened());
         Host.Run(1f);
         Assert.False(door1.isOpened());
-        Assert.True(Field<bool>(door2, "opening"));
+        Assert.True(door2.opening);
         Host.Run(1.2f);
         Assert.True(door2.isOpened());
         button.Activate();
         Host.Step();
         Assert.Equal("This switch didn't work anymore", Subtitle());
-        Assert.True(Field<bool>(door2, "opening"));
+        Assert.True(door2.opening);
     }
 }

@@ -21,9 +21,6 @@ public abstract class GameTest
     static void SetStatic(Type t, string name, object value) =>
         t.GetField(name, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).SetValue(null, value);
 
-    protected static T Field<T>(object target, string name) =>
-        (T)UnityScript.Lang.UnityRuntimeServices.GetProperty(target, name);
-
     internal static GameObject Make(string name, GameObject parent = null, Vector3 position = default)
     {
         var go = new GameObject(name);

@@ -80,7 +80,7 @@ public class MenuTests : GameTest
         hatch.Activate();
         Host.Step();
         Assert.Equal("I need to get the research data first.", Subtitle());
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(gs.GetComponent<ElectricalState>(), "dataExtracted", true);
+        gs.GetComponent<ElectricalState>().dataExtracted = true;
         hatch.Activate();
         Host.Step();
         Assert.Equal("end", Application.loadedLevelName);

@@ -33,9 +33,9 @@ public class PadElevatorTests : GameTest
         Keys("3#");
         Assert.Equal("Opening...", Screen());
         Assert.Contains("external: kongregate.stats.submit(SecurityRoomOpened, 1)", Host.Printed);
-        Assert.False(Field<bool>(pad.thingToActivate1.GetComponent<OpenDoor>(), "opening"));
+        Assert.False(pad.thingToActivate1.GetComponent<OpenDoor>().opening);
         Host.Run(2f);
-        Assert.True(Field<bool>(pad.thingToActivate1.GetComponent<OpenDoor>(), "opening"));
+        Assert.True(pad.thingToActivate1.GetComponent<OpenDoor>().opening);
         Assert.False(FrameListener.GetPause());
         Assert.Empty(Texts());
     }
@@ -81,14 +81,14 @@ public class PadElevatorTests : GameTest
         Host.Run(1.2f);
         Assert.InRange(cab.transform.position.y, 10, 10.3f);
         Assert.InRange(player.transform.position.y, 10, 10.3f);
-        Assert.True(Field<bool>(up, "opening"));
+        Assert.True(up.opening);
         Host.Run(1.2f);
         button.Activate();
         Host.Run(0.5f);
         Assert.InRange(cab.transform.position.y, 10, 10.3f);
         Host.Run(2f);
         Assert.InRange(cab.transform.position.y, -0.3f, 0);
-        Assert.True(Field<bool>(down, "opening"));
+        Assert.True(down.opening);
         player.transform.position = new Vector3(20, 0, 0);
         Host.Step();
         Assert.Null(player.transform.parent);

@@ -62,9 +62,9 @@ public class SaveLoadTests : GameTest
         Get<OpenDoor>("DoorsList/Door1").Open();
         Get<ElectricalState>("GeneralScripts").getFuse = true;
         Get<ElectricalState>("GeneralScripts").doors = false;
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(Get<DoorSasInt>("DoorSasIntPar"), "elec", true);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(Get<ComputerElectrical>("ComputerElectrical"), "step", 3);
-        Boo.Lang.Runtime.RuntimeServices.SetProperty(Get<saveCorridor>("SaveColliders/SaveCorridor"), "alreadySaved1", true);
+        Get<DoorSasInt>("DoorSasIntPar").elec = true;
+        Get<ComputerElectrical>("ComputerElectrical").step = 3;
+        Get<saveCorridor>("SaveColliders/SaveCorridor").alreadySaved1 = true;
         Object.Destroy(GameObject.Find("ShotGunToPick"));
         Get<PlayerDamage>("Player").hitPoints = 60;
         GameObject.Find("Player").transform.position = new Vector3(10, 2, 30);
@@ -86,11 +86,11 @@ public class SaveLoadTests : GameTest
         Assert.False(Get<ElectricalState>("GeneralScripts").doors);
         Assert.False(GameObject.Find("FuseTake"));
         Assert.False(GameObject.Find("ShotGunToPick"));
-        Assert.Equal(3, Field<int>(Get<ComputerElectrical>("ComputerElectrical"), "step"));
+        Assert.Equal(3, Get<ComputerElectrical>("ComputerElectrical").step);
         Assert.Equal(60, Get<PlayerDamage>("Player").hitPoints);
         Assert.Equal(new Vector3(10, 2, 30), GameObject.Find("Player").transform.position);
         Assert.Equal(5, Get<gunscript>("Shotgun").clips);
-        Assert.True(Field<bool>(Get<saveCorridor>("SaveColliders/SaveCorridor"), "alreadySaved1"));
+        Assert.True(Get<saveCorridor>("SaveColliders/SaveCorridor").alreadySaved1);
         Assert.True(Get<spawnZombies>("spawn").alreayTriggered);
     }
 
