@@ -1,8 +1,8 @@
 using System;
-using Tiger = UnityEngine;
+using UnityEngine;
 
 [Serializable]
-public partial class FrameListener : Tiger.MonoBehaviour {
+public partial class FrameListener : MonoBehaviour {
 		private static bool paused;
 		private static bool supraPaused;
 		private static bool autoDest;
@@ -41,7 +41,7 @@ public partial class FrameListener : Tiger.MonoBehaviour {
 		public static void SetPause(bool pausing)
 		{
 				// Cursor is locked while running and freed while paused.
-				Tiger.Screen.lockCursor = !pausing;
+				Screen.lockCursor = !pausing;
 				paused = pausing;
 		}
 		
