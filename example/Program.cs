@@ -42,7 +42,7 @@ public static class StartMenuLevel
 {
     public static void Build()
     {
-        new GameObject("savegames").AddComponent<az>();
+        new GameObject("savegames").AddComponent<SaveGames>();
         var menu = new GameObject("StartMenu").AddComponent<StartMenu>();
         Texture2D Blank(string name) => new Texture2D { name = name };
         GUISkin Skin(string name) => new GUISkin { name = name };

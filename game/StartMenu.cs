@@ -42,7 +42,7 @@ public virtual void OnGUI () {
                 // and hides it.
                 if(PlayerPrefs.GetInt("savedGame") == 1){
                     if (GUI.Button (new Rect (Screen.width/2-350/2,320-8,350,63), "CONTINUE")){
-                        GameObject.Find("savegames").GetComponent<az>().PreLoad();
+                        GameObject.Find("savegames").GetComponent<SaveGames>().PreLoad();
                     }
 
                 }
@@ -98,7 +98,7 @@ public virtual void OnGUI () {
                     // isLoading is set before NewGame so the next frames show only the loading
                     // backdrop and NEXT cannot fire twice.
                     isLoading = true;
-                    GameObject.Find("savegames").GetComponent<az>().NewGame();
+                    GameObject.Find("savegames").GetComponent<SaveGames>().NewGame();
                 }
             }
             if(step == 2){

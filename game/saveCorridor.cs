@@ -38,7 +38,7 @@ public class saveCorridor : MonoBehaviour
 			if (alreadySaved1 == false)
 			{
 				alreadySaved1 = true;
-				saveObject.GetComponent<az>().SaveGame();
+				saveObject.GetComponent<SaveGames>().SaveGame();
 				// The notice lasts three seconds and gains a dot each second: at 2.5 it shows
 				// "CHECKPOINT.", at 0.5 "CHECKPOINT...".
 				secCounter = 3;
@@ -48,7 +48,7 @@ public class saveCorridor : MonoBehaviour
 				if (generalScripts.GetComponent<ElectricalState>().getFuse)
 				{
 					alreadySaved2 = true;
-					saveObject.GetComponent<az>().SaveGame();
+					saveObject.GetComponent<SaveGames>().SaveGame();
 					secCounter = 3;
 				}
 			}		

@@ -37,7 +37,7 @@ public class saveElec : MonoBehaviour
 			if (alreadySaved1 == false)
 			{
 				alreadySaved1 = true;
-				saveObject.GetComponent<az>().SaveGame();
+				saveObject.GetComponent<SaveGames>().SaveGame();
 				// Three seconds of notice; dots grow from one to three as the counter falls past 2
 				// and 1.
 				secCounter = 3;
@@ -47,7 +47,7 @@ public class saveElec : MonoBehaviour
 				if (generalScripts.GetComponent<ElectricalState>().getFuse)
 				{
 					alreadySaved2 = true;
-					saveObject.GetComponent<az>().SaveGame();
+					saveObject.GetComponent<SaveGames>().SaveGame();
 					secCounter = 3;
 				}
 			}		

@@ -4,9 +4,9 @@ using static GameTest;
 /// <summary>The objects of level1 that saving and loading find by name, as the scene holds them.</summary>
 public static class Level1
 {
-    public static az SaveGames()
+    public static SaveGames SaveGames()
     {
-        var saves = new GameObject("savegames").AddComponent<az>();
+        var saves = new GameObject("savegames").AddComponent<SaveGames>();
         saves.totalList = new[] { Host.Prefab(new GameObject("Zombie")), Host.Prefab(new GameObject("Medkit")), Host.Prefab(new GameObject("AmmoBox")) };
         Host.RegisterLevel("level1", Build);
         return saves;

@@ -7,7 +7,7 @@ public class SaveLoadTests : GameTest
     static T Get<T>(string path) where T : Component => GameObject.Find(path).GetComponent<T>();
 
     /// <summary>A new game into level1, then one frame so its scripts start.</summary>
-    static az NewLevel1()
+    static SaveGames NewLevel1()
     {
         var saves = Level1.SaveGames();
         saves.NewGame();

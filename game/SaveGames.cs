@@ -1,7 +1,7 @@
 using System;
 using Boo.Lang.Runtime;
 [Serializable]
-public class az : UnityEngine.MonoBehaviour
+public class SaveGames : UnityEngine.MonoBehaviour
 {
     private UnityEngine.GameObject playerObject;
     public string generalScriptsName;
@@ -29,7 +29,7 @@ public class az : UnityEngine.MonoBehaviour
     private UnityEngine.GameObject saveCorridor;
     private UnityEngine.GameObject saveCorridorBottom;
     private UnityEngine.GameObject elevator;
-    public az()
+    public SaveGames()
     {
         this.generalScriptsName = "GeneralScripts";
         this.ennemyListName = "ZombiesList";
