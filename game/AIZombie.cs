@@ -24,11 +24,11 @@ public class AIZombie : MonoBehaviour {
 			lastVisiblePlayerPosition = target.position;
             float distance = Vector3.Distance(transform.position, target.position);
             if (distance > dontComeCloserRange) {
-                MoveTowards(((Vector3)(lastVisiblePlayerPosition)));
+                MoveTowards(lastVisiblePlayerPosition);
                 childModel.animation.CrossFade("run1",0.01f);
             }
             else {
-                RotateTowards(((Vector3)(lastVisiblePlayerPosition)));
+                RotateTowards(lastVisiblePlayerPosition);
                 // lastShot acts as a cooldown equal to the attack clip length. It starts at -10,
                 // so the first attack is immediate. With a 1.2 s clip, a zombie in range starts
                 // Shoot once every 1.2 s.
@@ -46,7 +46,7 @@ public class AIZombie : MonoBehaviour {
                 childModel.animation.CrossFade("idle1");
             }
 			else {
-				SearchPlayer(((Vector3)(lastVisiblePlayerPosition)));
+				SearchPlayer(lastVisiblePlayerPosition);
                 childModel.animation.CrossFade("run1",0.01f);
 			}
 			searchTimeout -= Time.deltaTime;
@@ -154,9 +154,8 @@ public class AIZombie : MonoBehaviour {
     public AudioClip foundSound;
     public float delayShootTime = 1.5f;
     /// <summary>
-    /// This holds a boxed Vector3 and is cast at each use. It is read only after a sighting has set
-    /// it.
+    /// It is read only after a sighting has set it.
     /// </summary>
-    private object lastVisiblePlayerPosition;
+    private Vector3 lastVisiblePlayerPosition;
     private int layerMask = 1 << 18;
 }

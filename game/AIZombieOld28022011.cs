@@ -98,14 +98,14 @@ public class AIZombieOld28022011 : MonoBehaviour
 
 	public virtual IEnumerator Shoot()
 	{
-		childModel.animation.CrossFade(Convert.ToString("attack" + RuntimeServices.Invoke(GetComponent("AIAnimationZombie"), "GetAttackAnim", new object[0])), 0.3f);
+		childModel.animation.CrossFade("attack" + RuntimeServices.Invoke(GetComponent("AIAnimationZombie"), "GetAttackAnim", new object[0]), 0.3f);
 		if (attackSound)
 			AudioSource.PlayClipAtPoint(attackSound, transform.position);
 		// Fire is sent delayShootTime into the clip, and the second wait covers the rest, so Shoot
 		// lasts one clip: a 1.0 s clip waits 0.35 s, then 0.65 s.
 		yield return new WaitForSeconds(delayShootTime);
 		BroadcastMessage("Fire", target);
-		yield return new WaitForSeconds(childModel.animation[Convert.ToString("attack" + RuntimeServices.Invoke(GetComponent("AIAnimationZombie"), "GetAttackAnim", new object[0]))].length - delayShootTime);
+		yield return new WaitForSeconds(childModel.animation["attack" + RuntimeServices.Invoke(GetComponent("AIAnimationZombie"), "GetAttackAnim", new object[0])].length - delayShootTime);
 	}
 
 	public virtual IEnumerator AttackPlayer()

@@ -94,7 +94,7 @@ public class ComputerElectrical : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		if ((UnityEngine.Object)this.gSkin)
+		if (this.gSkin)
 			GUI.skin = this.gSkin;
 		else
 			Debug.Log("StartMenuGUI: GUI Skin object missing!");
@@ -154,7 +154,7 @@ public class ComputerElectrical : MonoBehaviour
 			// Eight pixels per character, centred: "Computer" gives width 64 and a 128-wide box
 			// starting 64 left of centre.
 			int width = this.description.Length * 8;
-			GUI.Box(new Rect((float)(Screen.width / 2 - width), (float)(Screen.height / 2 + 65), (float)(width * 2), 30f), this.description);
+			GUI.Box(new Rect(Screen.width / 2 - width, Screen.height / 2 + 65, width * 2, 30f), this.description);
 		}
 	}
 

@@ -79,7 +79,7 @@ public class ComputerServer : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		if ((UnityEngine.Object)this.gSkin)
+		if (this.gSkin)
 			GUI.skin = this.gSkin;
 		else
 			Debug.Log("StartMenuGUI: GUI Skin object missing!");
@@ -157,7 +157,7 @@ public class ComputerServer : MonoBehaviour
 		}
 		else if (this.displayOrNotTxt && this.description != string.Empty) {
 			int width = this.description.Length * 8;
-			GUI.Box(new Rect((float)(Screen.width / 2 - width), (float)(Screen.height / 2 + 65), (float)(width * 2), 30f), this.description);
+			GUI.Box(new Rect(Screen.width / 2 - width, Screen.height / 2 + 65, width * 2, 30f), this.description);
 		}
 	}
 

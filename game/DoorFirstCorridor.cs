@@ -38,7 +38,7 @@ public class DoorFirstCorridor : MonoBehaviour
 			// Eight pixels per character on each side of centre: a 10-character description gives
 			// a 160-wide box.
 			int width = this.description.Length * 8;
-			GUI.Box(new Rect((float)(Screen.width / 2 - width), (float)(Screen.height / 2 + 65), (float)(width * 2), 30f), this.description);
+			GUI.Box(new Rect(Screen.width / 2 - width, Screen.height / 2 + 65, width * 2, 30f), this.description);
 		}
 	}
 

@@ -76,7 +76,7 @@ public class DoorSasInt : MonoBehaviour
 	{
 		if (this.displayOrNot && this.description != string.Empty) {
 			int width = this.description.Length * 8;
-			GUI.Box(new Rect((float)(Screen.width / 2 - width), (float)(Screen.height / 2 + 65), (float)(width * 2), 30f), this.description);
+			GUI.Box(new Rect(Screen.width / 2 - width, Screen.height / 2 + 65, width * 2, 30f), this.description);
 		}
 	}
 

@@ -26,7 +26,7 @@ public class EndMenu : MonoBehaviour
 		// Set every frame to release any lock that LockCursor applied, so the return button can be
 		// clicked.
 		Screen.lockCursor = false;
-		if ((UnityEngine.Object)this.gSkin)
+		if (this.gSkin)
 			GUI.skin = this.gSkin;
 		else
 			Debug.Log("StartMenuGUI: GUI Skin object missing!");

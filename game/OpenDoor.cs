@@ -94,7 +94,7 @@ public class OpenDoor : MonoBehaviour
 		// Toggles direction, so a second call during movement reverses the door from its current
 		// height.
 		this.opening = !this.opening;
-		if ((UnityEngine.Object)this.openSound)
+		if (this.openSound)
 			AudioSource.PlayClipAtPoint(this.openSound, this.transform.position);
 	}
 

@@ -96,7 +96,7 @@ public class PlayerDamage : MonoBehaviour
             GUI.skin = gSkin;
         else
             Debug.Log("StartMenuGUI: GUI Skin object missing!");
-        if (dead && !((float)countBeforeButton >= Time.time))
+        if (dead && !(countBeforeButton >= Time.time))
         {
             FrameListener.SetPause(true);
             GUI.DrawTexture(new Rect(0, 0, 800, 600), screenTexture1);

@@ -22,8 +22,8 @@ public class drawray : MonoBehaviour
             Gizmos.color = Color.red;
             // The ray runs 50000 units along local forward; TransformDirection ignores scale, so
             // the length stays 50000.
-            Vector3 distance_1 = ((Component)(this)).transform.TransformDirection(Vector3.forward) * (float)50000;
-            Gizmos.DrawRay(((Component)(this)).transform.position, distance_1);
+            Vector3 direction = transform.TransformDirection(Vector3.forward) * 50000;
+            Gizmos.DrawRay(transform.position, direction);
         }
     }
     public virtual void OnDrawGizmos()
@@ -31,8 +31,8 @@ public class drawray : MonoBehaviour
         if (!needsSelection)
         {
             Gizmos.color = Color.red;
-            Vector3 distance_2 = ((Component)(this)).transform.TransformDirection(Vector3.forward) * (float)50000;
-            Gizmos.DrawRay(((Component)(this)).transform.position, distance_2);
+            Vector3 direction = transform.TransformDirection(Vector3.forward) * 50000;
+            Gizmos.DrawRay(transform.position, direction);
         }
     }
     public virtual void Main()

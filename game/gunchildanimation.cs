@@ -33,26 +33,26 @@ public class gunchildanimation : MonoBehaviour
     /// </summary>
     public virtual void ReloadAnim(object reloadTime)
     {
-        ((Component)(this)).animation.Stop(reloadAnim);
-        ((Component)(this)).animation[reloadAnim].speed = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator(@"op_Division", ((Component)(this)).animation[reloadAnim].clip.length, reloadTime));
-        ((Component)(this)).animation.Rewind(reloadAnim);
-        ((Component)(this)).animation.Play(reloadAnim);
+        animation.Stop(reloadAnim);
+        animation[reloadAnim].speed = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator(@"op_Division", animation[reloadAnim].clip.length, reloadTime));
+        animation.Rewind(reloadAnim);
+        animation.Play(reloadAnim);
     }
     public virtual void FireAnim()
     {
-        ((Component)(this)).animation.Rewind(fireAnim);
-        ((Component)(this)).animation.Play(fireAnim);
+        animation.Rewind(fireAnim);
+        animation.Play(fireAnim);
     }
     public virtual void SecondaryReloadAnim(object reloadTime)
     {
-        ((Component)(this)).animation[secondaryReloadAnim].speed = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator(@"op_Division", ((Component)(this)).animation[secondaryReloadAnim].clip.length, reloadTime));
-        ((Component)(this)).animation.Rewind(secondaryReloadAnim);
-        ((Component)(this)).animation.Play(secondaryReloadAnim);
+        animation[secondaryReloadAnim].speed = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator(@"op_Division", animation[secondaryReloadAnim].clip.length, reloadTime));
+        animation.Rewind(secondaryReloadAnim);
+        animation.Play(secondaryReloadAnim);
     }
     public virtual void SecondaryFireAnim()
     {
-        ((Component)(this)).animation.Rewind(secondaryFireAnim);
-        ((Component)(this)).animation.Play(secondaryFireAnim);
+        animation.Rewind(secondaryFireAnim);
+        animation.Play(secondaryFireAnim);
     }
     public virtual void TakeOutAnim()
     {
@@ -60,41 +60,41 @@ public class gunchildanimation : MonoBehaviour
         {
             return;
         }
-        ((Component)(this)).animation.Stop(takeOutAnim);
-        ((Component)(this)).animation.Rewind(takeOutAnim);
-        ((Component)(this)).animation[takeOutAnim].speed = ((Component)(this)).animation[takeOutAnim].clip.length / 0.6000000238418579f;
-        ((Component)(this)).animation.Play(takeOutAnim);
+        animation.Stop(takeOutAnim);
+        animation.Rewind(takeOutAnim);
+        animation[takeOutAnim].speed = animation[takeOutAnim].clip.length / 0.6f;
+        animation.Play(takeOutAnim);
     }
     /// <summary>
     /// This uses the same stretch as ReloadAnim, so one shot's animation lasts fireRate seconds.
     /// </summary>
     public virtual void singleFireAnim(object fireRate)
     {
-        ((Component)(this)).animation.Stop(fireAnim);
-        ((Component)(this)).animation[fireAnim].speed = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator(@"op_Division", ((Component)(this)).animation[fireAnim].clip.length, fireRate));
-        ((Component)(this)).animation.Rewind(fireAnim);
-        ((Component)(this)).animation.Play(fireAnim);
+        animation.Stop(fireAnim);
+        animation[fireAnim].speed = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator(@"op_Division", animation[fireAnim].clip.length, fireRate));
+        animation.Rewind(fireAnim);
+        animation.Play(fireAnim);
     }
     public virtual void singleSecFireAnim(object fireRate)
     {
-        ((Component)(this)).animation.Stop(secondaryFireAnim);
-        ((Component)(this)).animation[secondaryFireAnim].speed = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator(@"op_Division", ((Component)(this)).animation[secondaryFireAnim].clip.length, fireRate));
-        ((Component)(this)).animation.Rewind(secondaryFireAnim);
-        ((Component)(this)).animation.Play(secondaryFireAnim);
+        animation.Stop(secondaryFireAnim);
+        animation[secondaryFireAnim].speed = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator(@"op_Division", animation[secondaryFireAnim].clip.length, fireRate));
+        animation.Rewind(secondaryFireAnim);
+        animation.Play(secondaryFireAnim);
     }
     public virtual void ReloadIn(object reloadTime)
     {
-        ((Component)(this)).animation[reloadIn].speed = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator(@"op_Division", ((Component)(this)).animation[reloadIn].clip.length, reloadTime));
-        ((Component)(this)).animation.Rewind(reloadIn);
-        ((Component)(this)).animation.Play(reloadIn);
-        ((Component)(this)).SendMessageUpwards("PlayReloadInSound");
+        animation[reloadIn].speed = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator(@"op_Division", animation[reloadIn].clip.length, reloadTime));
+        animation.Rewind(reloadIn);
+        animation.Play(reloadIn);
+        SendMessageUpwards("PlayReloadInSound");
     }
     public virtual void ReloadOut(object reloadTime)
     {
-        ((Component)(this)).animation[reloadOut].speed = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator(@"op_Division", ((Component)(this)).animation[reloadOut].clip.length, reloadTime));
-        ((Component)(this)).animation.Rewind(reloadOut);
-        ((Component)(this)).animation.Play(reloadOut);
-        ((Component)(this)).SendMessageUpwards("PlayReloadEndSound");
+        animation[reloadOut].speed = RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator(@"op_Division", animation[reloadOut].clip.length, reloadTime));
+        animation.Rewind(reloadOut);
+        animation.Play(reloadOut);
+        SendMessageUpwards("PlayReloadEndSound");
     }
     public virtual void Main()
     {

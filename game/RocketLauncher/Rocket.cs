@@ -23,7 +23,7 @@ public class Rocket : MonoBehaviour
         var contact = collision.contacts[0];
         // The explosion's up axis is turned to match the surface normal at the first contact.
         var rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
-        Instantiate(explosion, contact.point, (Quaternion)(rot));
+        Instantiate(explosion, contact.point, rot);
         Kill();
     }
 

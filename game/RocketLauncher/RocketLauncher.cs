@@ -28,7 +28,7 @@ public class RocketLauncher : MonoBehaviour
             instantiatedProjectile.velocity = transform.TransformDirection(new Vector3(0, 0, initialSpeed));
             // The rocket ignores the shooter's root collider, so it does not collide with the
             // shooter.
-            Physics.IgnoreCollision((Collider)instantiatedProjectile.collider, (Collider)transform.root.collider);
+            Physics.IgnoreCollision(instantiatedProjectile.collider, transform.root.collider);
             lastShot = Time.time;
             ammoCount -= 1;
         }
