@@ -108,7 +108,7 @@ public class CompteRebour : MonoBehaviour
 			// Each blast and light gets its own offset from the integer overload of Random.Range,
 			// -20 to 19 on x and z, 4 units below the player.
 			UnityEngine.Object.Instantiate(explosion, new Vector3(playerObject.position.x + UnityEngine.Random.Range(-20, 20), playerObject.position.y - 4, playerObject.position.z + UnityEngine.Random.Range(-20, 20)), Quaternion.identity);
-			object exLight = UnityEngine.Object.Instantiate(explosionLight, new Vector3(playerObject.position.x + UnityEngine.Random.Range(-20, 20), playerObject.position.y - 4, playerObject.position.z + UnityEngine.Random.Range(-20, 20)), Quaternion.identity);
+			UnityEngine.Object.Instantiate(explosionLight, new Vector3(playerObject.position.x + UnityEngine.Random.Range(-20, 20), playerObject.position.y - 4, playerObject.position.z + UnityEngine.Random.Range(-20, 20)), Quaternion.identity);
 			// 150 damage per blast; the default 20 blasts deal 3000 in total.
 			playerObject.SendMessage("ApplyDamage", 150);
 		}

@@ -36,10 +36,8 @@ public class OpenDoor : MonoBehaviour
 		if (this.alreadyOpened) {
 			object value = RuntimeServices.InvokeBinaryOperator("op_Addition", UnityScript.Lang.UnityRuntimeServices.GetProperty(this.initialPos, "y"), this.heightToMove);
 			Vector3 to = this.transform.position;
-			float y;
-			to.y = y = RuntimeServices.UnboxSingle(value);
-			Vector3 vector;
-			this.transform.position = vector = to;
+			to.y = RuntimeServices.UnboxSingle(value);
+			this.transform.position = to;
 			this.opening = true;
 			this.opened = true;
 		}
@@ -53,39 +51,31 @@ public class OpenDoor : MonoBehaviour
 			if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_LessThan", this.transform.position.y, RuntimeServices.InvokeBinaryOperator("op_Addition", UnityScript.Lang.UnityRuntimeServices.GetProperty(this.initialPos, "y"), this.heightToMove)))) {
 				float value = this.transform.position.y + this.speed * Time.deltaTime;
 				Vector3 to = this.transform.position;
-				float y;
-				to.y = y = value;
-				Vector3 vector;
-				this.transform.position = vector = to;
+				to.y = value;
+				this.transform.position = to;
 			}
 			else {
 				// Clamps overshoot from the last step and reports the door fully open.
 				this.opened = true;
 				object value = RuntimeServices.InvokeBinaryOperator("op_Addition", UnityScript.Lang.UnityRuntimeServices.GetProperty(this.initialPos, "y"), this.heightToMove);
 				Vector3 to = this.transform.position;
-				float y;
-				to.y = y = RuntimeServices.UnboxSingle(value);
-				Vector3 vector;
-				this.transform.position = vector = to;
+				to.y = RuntimeServices.UnboxSingle(value);
+				this.transform.position = to;
 			}
 		else if (RuntimeServices.ToBool(RuntimeServices.InvokeBinaryOperator("op_GreaterThan", this.transform.position.y, UnityScript.Lang.UnityRuntimeServices.GetProperty(this.initialPos, "y")))) {
 			// Not opening: the door sinks back at the same rate until it reaches the initial y.
 			float value = this.transform.position.y - this.speed * Time.deltaTime;
 			Vector3 to = this.transform.position;
-			float y;
-			to.y = y = value;
-			Vector3 vector;
-			this.transform.position = vector = to;
+			to.y = value;
+			this.transform.position = to;
 		}
 		else {
 			// opened stays true while the door closes and clears only at the bottom.
 			this.opened = false;
 			object value = UnityScript.Lang.UnityRuntimeServices.GetProperty(this.initialPos, "y");
 			Vector3 to = this.transform.position;
-			float y;
-			to.y = y = RuntimeServices.UnboxSingle(value);
-			Vector3 vector;
-			this.transform.position = vector = to;
+			to.y = RuntimeServices.UnboxSingle(value);
+			this.transform.position = to;
 		}
 	}
 

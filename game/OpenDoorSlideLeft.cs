@@ -50,9 +50,9 @@ public class OpenDoorSlideLeft : MonoBehaviour
 		{
 			if (transform.position.z > initialZ)
 			{
-				float num = Mathf.Max(transform.position.z - speed * Time.deltaTime, initialZ);
+				float newZ = Mathf.Max(transform.position.z - speed * Time.deltaTime, initialZ);
 				Vector3 vector = transform.position;
-				vector.z = num;
+				vector.z = newZ;
 				transform.position = vector;
 			}
 			else
@@ -62,9 +62,9 @@ public class OpenDoorSlideLeft : MonoBehaviour
 		}
 		else if (transform.position.z < initialZ + heightToMove)
 		{
-			float num = Mathf.Min(transform.position.z + speed * Time.deltaTime, initialZ + heightToMove);
+			float newZ = Mathf.Min(transform.position.z + speed * Time.deltaTime, initialZ + heightToMove);
 			Vector3 vector = transform.position;
-			vector.z = num;
+			vector.z = newZ;
 			transform.position = vector;
 		}
 		else

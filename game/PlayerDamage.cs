@@ -58,9 +58,8 @@ public class PlayerDamage : MonoBehaviour
     public virtual void Die()
     {
         var gameOverClone = (GameObject)Instantiate(gameOverPrefab, transform.position, transform.rotation);
-        var yy = gameOverClone.transform.position.y + 1;
         Vector3 vector = gameOverClone.transform.position;
-        vector.y = yy;
+        vector.y = gameOverClone.transform.position.y + 1;
         gameOverClone.transform.position = vector;
         playerCam.parent = gameOverClone.transform;
         Destroy(playerCam.GetComponent("MouseLook"));

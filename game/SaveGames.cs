@@ -388,7 +388,6 @@ public class SaveGames : UnityEngine.MonoBehaviour
     public virtual void CreatePrefab(string prefabType, int prefabId, UnityEngine.Vector3 prefabPosition, UnityEngine.Quaternion prefabRotation)
     {
         UnityEngine.GameObject gameObject;
-        gameObject = ((UnityEngine.GameObject)null);
         gameObject = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.totalList[prefabId], prefabPosition, prefabRotation)));
         // Keeping the prefab name is what lets GetPrefabId find the object again on the next save.
         gameObject.name = this.totalList[prefabId].name;
