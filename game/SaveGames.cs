@@ -101,79 +101,79 @@ public class SaveGames : UnityEngine.MonoBehaviour
         // "/medkit*2*1.5*0*3*0*0*0*1" means totalList[2] at (1.5, 0, 3) with the identity
         // rotation.
         UnityEngine.PlayerPrefs.SetInt("savedGame", 1);
-        string text = string.Empty;
-        System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.ennemyList.transform);
-        while (enumerator.MoveNext())
+        string items = string.Empty;
+        System.Collections.IEnumerator enemies = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.ennemyList.transform);
+        while (enemies.MoveNext())
         {
-            UnityEngine.Transform transform;
-            transform = ((UnityEngine.Transform)(RuntimeServices.Coerce(enumerator.Current, typeof(UnityEngine.Transform))));
+            UnityEngine.Transform enemy;
+            enemy = ((UnityEngine.Transform)(RuntimeServices.Coerce(enemies.Current, typeof(UnityEngine.Transform))));
             // Enemies, medkits and ammo boxes whose name does not match an entry in totalList are
             // left out of the save.
-            if (this.GetPrefabId(transform.name) > -1)
+            if (this.GetPrefabId(enemy.name) > -1)
             {
-                text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("/ennemy*", this.GetPrefabId(transform.name)), "*"), transform.position.x), "*"), transform.position.y), "*"), transform.position.z));
-                UnityScript.Lang.UnityRuntimeServices.Update(enumerator, transform);
-                text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*", transform.rotation.x), "*"), transform.rotation.y), "*"), transform.rotation.z), "*"), transform.rotation.w));
-                UnityScript.Lang.UnityRuntimeServices.Update(enumerator, transform);
+                items = RuntimeServices.op_Addition(items, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("/ennemy*", this.GetPrefabId(enemy.name)), "*"), enemy.position.x), "*"), enemy.position.y), "*"), enemy.position.z));
+                UnityScript.Lang.UnityRuntimeServices.Update(enemies, enemy);
+                items = RuntimeServices.op_Addition(items, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*", enemy.rotation.x), "*"), enemy.rotation.y), "*"), enemy.rotation.z), "*"), enemy.rotation.w));
+                UnityScript.Lang.UnityRuntimeServices.Update(enemies, enemy);
             }
         }
-        System.Collections.IEnumerator enumerator2 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.medikitList.transform);
-        while (enumerator2.MoveNext())
+        System.Collections.IEnumerator medkits = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.medikitList.transform);
+        while (medkits.MoveNext())
         {
-            UnityEngine.Transform transform2;
-            transform2 = ((UnityEngine.Transform)(RuntimeServices.Coerce(enumerator2.Current, typeof(UnityEngine.Transform))));
-            if (this.GetPrefabId(transform2.name) > -1)
+            UnityEngine.Transform medkit;
+            medkit = ((UnityEngine.Transform)(RuntimeServices.Coerce(medkits.Current, typeof(UnityEngine.Transform))));
+            if (this.GetPrefabId(medkit.name) > -1)
             {
-                text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("/medkit*", this.GetPrefabId(transform2.name)), "*"), transform2.position.x), "*"), transform2.position.y), "*"), transform2.position.z));
-                UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, transform2);
-                text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*", transform2.rotation.x), "*"), transform2.rotation.y), "*"), transform2.rotation.z), "*"), transform2.rotation.w));
-                UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, transform2);
+                items = RuntimeServices.op_Addition(items, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("/medkit*", this.GetPrefabId(medkit.name)), "*"), medkit.position.x), "*"), medkit.position.y), "*"), medkit.position.z));
+                UnityScript.Lang.UnityRuntimeServices.Update(medkits, medkit);
+                items = RuntimeServices.op_Addition(items, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*", medkit.rotation.x), "*"), medkit.rotation.y), "*"), medkit.rotation.z), "*"), medkit.rotation.w));
+                UnityScript.Lang.UnityRuntimeServices.Update(medkits, medkit);
             }
         }
-        System.Collections.IEnumerator enumerator3 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.ammoList.transform);
-        while (enumerator3.MoveNext())
+        System.Collections.IEnumerator ammoBoxes = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.ammoList.transform);
+        while (ammoBoxes.MoveNext())
         {
-            UnityEngine.Transform transform3;
-            transform3 = ((UnityEngine.Transform)(RuntimeServices.Coerce(enumerator3.Current, typeof(UnityEngine.Transform))));
-            if (this.GetPrefabId(transform3.name) > -1)
+            UnityEngine.Transform ammoBox;
+            ammoBox = ((UnityEngine.Transform)(RuntimeServices.Coerce(ammoBoxes.Current, typeof(UnityEngine.Transform))));
+            if (this.GetPrefabId(ammoBox.name) > -1)
             {
-                text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("/ammoBoxes*", this.GetPrefabId(transform3.name)), "*"), transform3.position.x), "*"), transform3.position.y), "*"), transform3.position.z));
-                UnityScript.Lang.UnityRuntimeServices.Update(enumerator3, transform3);
-                text = RuntimeServices.op_Addition(text, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*", transform3.rotation.x), "*"), transform3.rotation.y), "*"), transform3.rotation.z), "*"), transform3.rotation.w));
-                UnityScript.Lang.UnityRuntimeServices.Update(enumerator3, transform3);
+                items = RuntimeServices.op_Addition(items, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("/ammoBoxes*", this.GetPrefabId(ammoBox.name)), "*"), ammoBox.position.x), "*"), ammoBox.position.y), "*"), ammoBox.position.z));
+                UnityScript.Lang.UnityRuntimeServices.Update(ammoBoxes, ammoBox);
+                items = RuntimeServices.op_Addition(items, RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("*", ammoBox.rotation.x), "*"), ammoBox.rotation.y), "*"), ammoBox.rotation.z), "*"), ammoBox.rotation.w));
+                UnityScript.Lang.UnityRuntimeServices.Update(ammoBoxes, ammoBox);
             }
         }
-        UnityEngine.PlayerPrefs.SetString("ennemyList", text);
-        string text2 = string.Empty;
-        System.Collections.IEnumerator enumerator4 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.doorList.transform);
-        while (enumerator4.MoveNext())
+        UnityEngine.PlayerPrefs.SetString("ennemyList", items);
+        string openDoors = string.Empty;
+        System.Collections.IEnumerator doors = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.doorList.transform);
+        while (doors.MoveNext())
         {
-            UnityEngine.Transform transform4;
-            transform4 = ((UnityEngine.Transform)(RuntimeServices.Coerce(enumerator4.Current, typeof(UnityEngine.Transform))));
+            UnityEngine.Transform door;
+            door = ((UnityEngine.Transform)(RuntimeServices.Coerce(doors.Current, typeof(UnityEngine.Transform))));
             // Only open doors are recorded, one "/name" segment each. "montant" and the two
             // elevator doors are never recorded, so a reload always leaves them in their scene
             // default state.
-            if (transform4.name != "montant" && RuntimeServices.ToBool(RuntimeServices.Invoke(transform4.GetComponent("OpenDoor"), "isOpened", new object[0 ]))
-                && transform4.name != "DoorElevDown"
-                && transform4.name != "DoorElevUp")
+            if (door.name != "montant" && RuntimeServices.ToBool(RuntimeServices.Invoke(door.GetComponent("OpenDoor"), "isOpened", new object[0 ]))
+                && door.name != "DoorElevDown"
+                && door.name != "DoorElevUp")
             {
-                text2 = RuntimeServices.op_Addition(text2, RuntimeServices.op_Addition("/", transform4.name));
-                UnityScript.Lang.UnityRuntimeServices.Update(enumerator4, transform4);
+                openDoors = RuntimeServices.op_Addition(openDoors, RuntimeServices.op_Addition("/", door.name));
+                UnityScript.Lang.UnityRuntimeServices.Update(doors, door);
             }
         }
-        UnityEngine.PlayerPrefs.SetString("listDoorsString", text2);
+        UnityEngine.PlayerPrefs.SetString("listDoorsString", openDoors);
         // destroySpawn defaults to "false". Only the first child of spawnPosBottom is inspected,
         // and if its spawnZombies has alreayTriggered set, the value becomes "true".
         if (this.spawnPosBottom.transform)
         {
-            System.Collections.IEnumerator enumerator5;
+            System.Collections.IEnumerator spawns;
             UnityEngine.PlayerPrefs.SetString("destroySpawn", "false");
-            enumerator5 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.spawnPosBottom.transform);
-            if (enumerator5.MoveNext())
+            spawns = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.spawnPosBottom.transform);
+            if (spawns.MoveNext())
             {
-                UnityEngine.Transform transform5;
-                transform5 = ((UnityEngine.Transform)(RuntimeServices.Coerce(enumerator5.Current, typeof(UnityEngine.Transform))));
-                if (RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.GetProperty(transform5.GetComponent("spawnZombies"), "alreayTriggered")))
+                UnityEngine.Transform spawn;
+                spawn = ((UnityEngine.Transform)(RuntimeServices.Coerce(spawns.Current, typeof(UnityEngine.Transform))));
+                if (RuntimeServices.ToBool(UnityScript.Lang.UnityRuntimeServices.GetProperty(spawn.GetComponent("spawnZombies"), "alreayTriggered")))
                 {
                     UnityEngine.PlayerPrefs.SetString("destroySpawn", "true");
                 }
@@ -200,14 +200,14 @@ public class SaveGames : UnityEngine.MonoBehaviour
         // The player pose is stored as "px/py/pz/rx/ry/rz/rw", using '/' as the separator, in the
         // order LoadGame indexes it (0 to 6).
         UnityEngine.PlayerPrefs.SetString("playerPos", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.playerObject.transform.position.x, "/"), this.playerObject.transform.position.y), "/"), this.playerObject.transform.position.z), "/"), this.playerObject.transform.rotation.x), "/"), this.playerObject.transform.rotation.y), "/"), this.playerObject.transform.rotation.z), "/"), this.playerObject.transform.rotation.w));
-        UnityEngine.GameObject gameObject;
-        gameObject = UnityEngine.GameObject.Find("Weapon Camera/MP5");
+        UnityEngine.GameObject mp5;
+        mp5 = UnityEngine.GameObject.Find("Weapon Camera/MP5");
         // Each weapon's ammo is stored as "clips/ammoLeft", for example "3/25". It is found under
         // "Weapon Camera" by path.
-        UnityEngine.PlayerPrefs.SetString("mp5Ammo", ((string)(RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityScript.Lang.UnityRuntimeServices.GetProperty(gameObject.GetComponent("gunscript"), "clips"), "/"), UnityScript.Lang.UnityRuntimeServices.GetProperty(gameObject.GetComponent("gunscript"), "ammoLeft")), typeof(string)))));
-        UnityEngine.GameObject gameObject2;
-        gameObject2 = UnityEngine.GameObject.Find("Weapon Camera/Shotgun");
-        UnityEngine.PlayerPrefs.SetString("shotgunAmmo", ((string)(RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityScript.Lang.UnityRuntimeServices.GetProperty(gameObject2.GetComponent("gunscript"), "clips"), "/"), UnityScript.Lang.UnityRuntimeServices.GetProperty(gameObject2.GetComponent("gunscript"), "ammoLeft")), typeof(string)))));
+        UnityEngine.PlayerPrefs.SetString("mp5Ammo", ((string)(RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityScript.Lang.UnityRuntimeServices.GetProperty(mp5.GetComponent("gunscript"), "clips"), "/"), UnityScript.Lang.UnityRuntimeServices.GetProperty(mp5.GetComponent("gunscript"), "ammoLeft")), typeof(string)))));
+        UnityEngine.GameObject shotgun;
+        shotgun = UnityEngine.GameObject.Find("Weapon Camera/Shotgun");
+        UnityEngine.PlayerPrefs.SetString("shotgunAmmo", ((string)(RuntimeServices.Coerce(RuntimeServices.InvokeBinaryOperator("op_Addition", RuntimeServices.InvokeBinaryOperator("op_Addition", UnityScript.Lang.UnityRuntimeServices.GetProperty(shotgun.GetComponent("gunscript"), "clips"), "/"), UnityScript.Lang.UnityRuntimeServices.GetProperty(shotgun.GetComponent("gunscript"), "ammoLeft")), typeof(string)))));
         // The checkpoint flags are saved so that each save trigger keeps its fired state after a
         // reload.
         UnityEngine.PlayerPrefs.SetString("saveColliderElecAlready1", UnityScript.Lang.UnityRuntimeServices.GetProperty(this.saveColliderElec1.GetComponent("saveElec"), "alreadySaved1").ToString());
@@ -240,57 +240,57 @@ public class SaveGames : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void LoadGame()
     {
-        System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.ennemyList.transform);
-        while (enumerator.MoveNext())
+        System.Collections.IEnumerator enemies = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.ennemyList.transform);
+        while (enemies.MoveNext())
         {
-            UnityEngine.Transform transform;
-            transform = ((UnityEngine.Transform)(RuntimeServices.Coerce(enumerator.Current, typeof(UnityEngine.Transform))));
+            UnityEngine.Transform enemy;
+            enemy = ((UnityEngine.Transform)(RuntimeServices.Coerce(enemies.Current, typeof(UnityEngine.Transform))));
             // Object.Destroy takes effect at the end of the frame, so the children stay enumerable
             // while this loop runs.
-            UnityEngine.Object.Destroy(transform.gameObject);
-            UnityScript.Lang.UnityRuntimeServices.Update(enumerator, transform);
+            UnityEngine.Object.Destroy(enemy.gameObject);
+            UnityScript.Lang.UnityRuntimeServices.Update(enemies, enemy);
         }
-        System.Collections.IEnumerator enumerator2 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.medikitList.transform);
-        while (enumerator2.MoveNext())
+        System.Collections.IEnumerator medkits = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.medikitList.transform);
+        while (medkits.MoveNext())
         {
-            UnityEngine.Transform transform2;
-            transform2 = ((UnityEngine.Transform)(RuntimeServices.Coerce(enumerator2.Current, typeof(UnityEngine.Transform))));
-            UnityEngine.Object.Destroy(transform2.gameObject);
-            UnityScript.Lang.UnityRuntimeServices.Update(enumerator2, transform2);
+            UnityEngine.Transform medkit;
+            medkit = ((UnityEngine.Transform)(RuntimeServices.Coerce(medkits.Current, typeof(UnityEngine.Transform))));
+            UnityEngine.Object.Destroy(medkit.gameObject);
+            UnityScript.Lang.UnityRuntimeServices.Update(medkits, medkit);
         }
-        System.Collections.IEnumerator enumerator3 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.ammoList.transform);
-        while (enumerator3.MoveNext())
+        System.Collections.IEnumerator ammoBoxes = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(this.ammoList.transform);
+        while (ammoBoxes.MoveNext())
         {
-            UnityEngine.Transform transform3;
-            transform3 = ((UnityEngine.Transform)(RuntimeServices.Coerce(enumerator3.Current, typeof(UnityEngine.Transform))));
-            UnityEngine.Object.Destroy(transform3.gameObject);
-            UnityScript.Lang.UnityRuntimeServices.Update(enumerator3, transform3);
+            UnityEngine.Transform ammoBox;
+            ammoBox = ((UnityEngine.Transform)(RuntimeServices.Coerce(ammoBoxes.Current, typeof(UnityEngine.Transform))));
+            UnityEngine.Object.Destroy(ammoBox.gameObject);
+            UnityScript.Lang.UnityRuntimeServices.Update(ammoBoxes, ammoBox);
         }
-        string text = UnityEngine.PlayerPrefs.GetString("ennemyList");
+        string items = UnityEngine.PlayerPrefs.GetString("ennemyList");
         // The stored string starts with '/', so the first segment is empty, which is why empty
         // segments are skipped. Each remaining segment splits on '*' into the 9 fields written by
         // SaveGame.
-        string[] array = text.Split("/"[0]);
-        int length = UnityScript.Lang.Extensions.get_length(array);
+        string[] records = items.Split("/"[0]);
+        int length = UnityScript.Lang.Extensions.get_length(records);
         for (int i = 0; i < length; i = checked(i + 1))
         {
-            if (array[i] != string.Empty)
+            if (records[i] != string.Empty)
             {
-                string[] array2;
-                array2 = array[i].Split("*"[0]);
+                string[] fields;
+                fields = records[i].Split("*"[0]);
                 float x;
-                x = UnityScript.Lang.UnityBuiltins.parseFloat(array2[2]);
+                x = UnityScript.Lang.UnityBuiltins.parseFloat(fields[2]);
                 float y;
-                y = UnityScript.Lang.UnityBuiltins.parseFloat(array2[3]);
+                y = UnityScript.Lang.UnityBuiltins.parseFloat(fields[3]);
                 float z;
-                z = UnityScript.Lang.UnityBuiltins.parseFloat(array2[4]);
+                z = UnityScript.Lang.UnityBuiltins.parseFloat(fields[4]);
                 UnityEngine.Vector3 prefabPosition;
                 prefabPosition = new UnityEngine.Vector3(x, y, z);
                 UnityEngine.Quaternion prefabRotation;
-                prefabRotation = new UnityEngine.Quaternion(UnityScript.Lang.UnityBuiltins.parseFloat(array2[5]), UnityScript.Lang.UnityBuiltins.parseFloat(array2[6]), UnityScript.Lang.UnityBuiltins.parseFloat(array2[7]), UnityScript.Lang.UnityBuiltins.parseFloat(array2[8]));
+                prefabRotation = new UnityEngine.Quaternion(UnityScript.Lang.UnityBuiltins.parseFloat(fields[5]), UnityScript.Lang.UnityBuiltins.parseFloat(fields[6]), UnityScript.Lang.UnityBuiltins.parseFloat(fields[7]), UnityScript.Lang.UnityBuiltins.parseFloat(fields[8]));
                 // Field 0 selects the parent list and field 1 is an index into totalList. That
                 // means totalList must keep the same order between saving and loading.
-                this.CreatePrefab(array2[0], int.Parse(array2[1]), prefabPosition, prefabRotation);
+                this.CreatePrefab(fields[0], int.Parse(fields[1]), prefabPosition, prefabRotation);
             }
         }
         // When the saved flag is 1, "Activate" is sent to shotgunToPick once, whatever the number
@@ -299,21 +299,21 @@ public class SaveGames : UnityEngine.MonoBehaviour
         {
             this.shotgunToPick.SendMessage("Activate");
         }
-        string text2;
-        text2 = UnityEngine.PlayerPrefs.GetString("listDoorsString");
+        string openDoors;
+        openDoors = UnityEngine.PlayerPrefs.GetString("listDoorsString");
         // An empty string means no door was open when the game was saved.
-        if (text2 != string.Empty)
+        if (openDoors != string.Empty)
         {
-            string[] array3;
-            array3 = text2.Split("/"[0]);
-            length = UnityScript.Lang.Extensions.get_length(array3);
+            string[] doorNames;
+            doorNames = openDoors.Split("/"[0]);
+            length = UnityScript.Lang.Extensions.get_length(doorNames);
             for (int i = 0; i < length; i = checked(i + 1))
             {
-                if (array3[i] != string.Empty)
+                if (doorNames[i] != string.Empty)
                 {
                     // Door names are resolved under "DoorsList/", so the restored doors must be
                     // direct children of that object.
-                    UnityScript.Lang.UnityRuntimeServices.Invoke(UnityEngine.GameObject.Find(RuntimeServices.op_Addition("DoorsList/", array3[i])).GetComponent("OpenDoor"), "Open", new object[0 ], typeof(UnityEngine.MonoBehaviour));
+                    UnityScript.Lang.UnityRuntimeServices.Invoke(UnityEngine.GameObject.Find(RuntimeServices.op_Addition("DoorsList/", doorNames[i])).GetComponent("OpenDoor"), "Open", new object[0 ], typeof(UnityEngine.MonoBehaviour));
                 }
             }
         }
@@ -334,23 +334,23 @@ public class SaveGames : UnityEngine.MonoBehaviour
         RuntimeServices.SetProperty(this.generalScripts.GetComponent("ElectricalState"), "computers", bool.Parse(UnityEngine.PlayerPrefs.GetString("computersStatus")));
         RuntimeServices.SetProperty(this.ComputerElectrical.GetComponent("ComputerElectrical"), "step", UnityEngine.PlayerPrefs.GetInt("computersElecStep"));
         RuntimeServices.SetProperty(this.playerObject.GetComponent("PlayerDamage"), "hitPoints", UnityEngine.PlayerPrefs.GetInt("playerHP"));
-        string[] array4;
+        string[] pose;
         // Indices 0 to 2 are the position and 3 to 6 are the quaternion x, y, z, w, matching the
         // order used in SaveGame.
-        array4 = UnityEngine.PlayerPrefs.GetString("playerPos").Split("/"[0]);
-        this.playerObject.transform.position = new UnityEngine.Vector3(float.Parse(array4[0]), float.Parse(array4[1]), float.Parse(array4[2]));
-        this.playerObject.transform.rotation = new UnityEngine.Quaternion(float.Parse(array4[3]), float.Parse(array4[4]), float.Parse(array4[5]), float.Parse(array4[6]));
-        UnityEngine.GameObject gameObject;
-        gameObject = UnityEngine.GameObject.Find("Weapon Camera/MP5");
-        string[] array5;
-        array5 = UnityEngine.PlayerPrefs.GetString("mp5Ammo").Split("/"[0]);
-        RuntimeServices.SetProperty(gameObject.GetComponent("gunscript"), "clips", int.Parse(array5[0]));
-        RuntimeServices.SetProperty(gameObject.GetComponent("gunscript"), "ammoLeft", int.Parse(array5[1]));
-        UnityEngine.GameObject gameObject2;
-        gameObject2 = UnityEngine.GameObject.Find("Weapon Camera/Shotgun");
-        array5 = UnityEngine.PlayerPrefs.GetString("shotgunAmmo").Split("/"[0]);
-        RuntimeServices.SetProperty(gameObject2.GetComponent("gunscript"), "clips", int.Parse(array5[0]));
-        RuntimeServices.SetProperty(gameObject2.GetComponent("gunscript"), "ammoLeft", int.Parse(array5[1]));
+        pose = UnityEngine.PlayerPrefs.GetString("playerPos").Split("/"[0]);
+        this.playerObject.transform.position = new UnityEngine.Vector3(float.Parse(pose[0]), float.Parse(pose[1]), float.Parse(pose[2]));
+        this.playerObject.transform.rotation = new UnityEngine.Quaternion(float.Parse(pose[3]), float.Parse(pose[4]), float.Parse(pose[5]), float.Parse(pose[6]));
+        UnityEngine.GameObject mp5;
+        mp5 = UnityEngine.GameObject.Find("Weapon Camera/MP5");
+        string[] ammo;
+        ammo = UnityEngine.PlayerPrefs.GetString("mp5Ammo").Split("/"[0]);
+        RuntimeServices.SetProperty(mp5.GetComponent("gunscript"), "clips", int.Parse(ammo[0]));
+        RuntimeServices.SetProperty(mp5.GetComponent("gunscript"), "ammoLeft", int.Parse(ammo[1]));
+        UnityEngine.GameObject shotgun;
+        shotgun = UnityEngine.GameObject.Find("Weapon Camera/Shotgun");
+        ammo = UnityEngine.PlayerPrefs.GetString("shotgunAmmo").Split("/"[0]);
+        RuntimeServices.SetProperty(shotgun.GetComponent("gunscript"), "clips", int.Parse(ammo[0]));
+        RuntimeServices.SetProperty(shotgun.GetComponent("gunscript"), "ammoLeft", int.Parse(ammo[1]));
         RuntimeServices.SetProperty(this.saveColliderElec1.GetComponent("saveElec"), "alreadySaved1", bool.Parse(UnityEngine.PlayerPrefs.GetString("saveColliderElecAlready1")));
         RuntimeServices.SetProperty(this.saveColliderElec1.GetComponent("saveElec"), "alreadySaved2", bool.Parse(UnityEngine.PlayerPrefs.GetString("saveColliderElecAlready2")));
         RuntimeServices.SetProperty(this.saveCorridor.GetComponent("saveCorridor"), "alreadySaved1", bool.Parse(UnityEngine.PlayerPrefs.GetString("saveCorridorAlready1")));
@@ -387,21 +387,21 @@ public class SaveGames : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void CreatePrefab(string prefabType, int prefabId, UnityEngine.Vector3 prefabPosition, UnityEngine.Quaternion prefabRotation)
     {
-        UnityEngine.GameObject gameObject;
-        gameObject = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.totalList[prefabId], prefabPosition, prefabRotation)));
+        UnityEngine.GameObject instance;
+        instance = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(this.totalList[prefabId], prefabPosition, prefabRotation)));
         // Keeping the prefab name is what lets GetPrefabId find the object again on the next save.
-        gameObject.name = this.totalList[prefabId].name;
+        instance.name = this.totalList[prefabId].name;
         if (RuntimeServices.EqualityOperator(prefabType, "ennemy"))
         {
-            gameObject.transform.parent = this.ennemyList.transform;
+            instance.transform.parent = this.ennemyList.transform;
         }
         if (RuntimeServices.EqualityOperator(prefabType, "medkit"))
         {
-            gameObject.transform.parent = this.medikitList.transform;
+            instance.transform.parent = this.medikitList.transform;
         }
         if (RuntimeServices.EqualityOperator(prefabType, "ammoBoxes"))
         {
-            gameObject.transform.parent = this.ammoList.transform;
+            instance.transform.parent = this.ammoList.transform;
         }
     }
     public virtual void Main()
