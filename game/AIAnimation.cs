@@ -25,7 +25,7 @@ public class AIAnimation : MonoBehaviour
     public virtual void SetSpeed(float speed)
     {
         // Only speeds strictly above minimumRunSpeed run; equal or lower idles.
-        if (!(speed <= minimumRunSpeed))
+        if (speed > minimumRunSpeed)
             animation.CrossFade("run");
         else
             animation.CrossFade("idle");

@@ -79,7 +79,7 @@ public class AIZombieOld28022011 : MonoBehaviour
 		{
 			// founded is set by any hit on the line, even a wall, and cleared only when the line
 			// hits nothing, so foundSound plays once per such stretch.
-			if (!(founded))
+			if (!founded)
 			{
 				founded = true;
 				if (foundSound)
@@ -121,7 +121,7 @@ public class AIZombieOld28022011 : MonoBehaviour
 				float distance = Vector3.Distance(transform.position, target.position);
 				lastVisiblePlayerPosition = target.position;
 				// Inside dontComeCloserRange it only turns to face the player.
-				if (!(distance <= dontComeCloserRange))
+				if (distance > dontComeCloserRange)
 					MoveTowards(lastVisiblePlayerPosition);
 				else
 					RotateTowards(lastVisiblePlayerPosition);
@@ -130,7 +130,7 @@ public class AIZombieOld28022011 : MonoBehaviour
 				// Flattened so height difference does not count toward the aim angle.
 				targetDirection.y = 0;
 				float angle = Vector3.Angle(targetDirection, forward);
-				if (!(distance >= shootRange) && !(angle >= shootAngle))
+				if (distance < shootRange && angle < shootAngle)
 					yield return StartCoroutine("Shoot");
 			}
 			else
@@ -166,7 +166,7 @@ public class AIZombieOld28022011 : MonoBehaviour
 		Vector3 direction = position - transform.position;
 		direction.y = 0;
 		// Under 0.1 units horizontally, LookRotation is not called.
-		if (!(direction.magnitude >= 0.1f))
+		if (direction.magnitude < 0.1f)
 			return;
 		transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
 		transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0f);
@@ -179,7 +179,7 @@ public class AIZombieOld28022011 : MonoBehaviour
 			Vector3 direction = position - transform.position;
 			direction.y = 0;
 			// Within 0.5 units it stops instead of moving.
-			if (!(direction.magnitude >= 0.5f))
+			if (direction.magnitude < 0.5f)
 				SendMessage("SetSpeed", 0.0f);
 			else
 			{
@@ -218,7 +218,7 @@ public class AIZombieOld28022011 : MonoBehaviour
 			targetDirection = Vector3.Normalize(connectedWayPoint.transform.position - transform.position);
 			UnityScript.Lang.UnityRuntimeServices.Update(enumerator1, connectedWayPoint);
 			dot = Vector3.Dot(targetDirection, forward);
-			if (!(dot <= val) && connectedWayPoint != currentWaypoint)
+			if (dot > val && connectedWayPoint != currentWaypoint)
 			{
 				val = dot;
 				found = connectedWayPoint;

@@ -22,13 +22,13 @@ public class AmmoBox : MonoBehaviour
 	public virtual void Start()
 	{
 		// The name lookup is used only when no object was assigned in the inspector.
-		if (!(weaponToReload))
+		if (!weaponToReload)
 			weaponToReload = GameObject.Find(weaponToReloadName);
 	}
 
 	public virtual void Activate()
 	{
-		if (!(alreadyUsed))
+		if (!alreadyUsed)
 		{
 			if (takeSound)
 				AudioSource.PlayClipAtPoint(takeSound, transform.position);

@@ -9,7 +9,7 @@ public class ColliderElevator : MonoBehaviour
 	public virtual void OnTriggerEnter(Collider other)
 	{
 		// Matched by name, not tag. playerOnit keeps repeated enters from reparenting again.
-		if (other.name == "Player" && !(playerOnit))
+		if (other.name == "Player" && !playerOnit)
 		{
 			// Parenting to the lift makes the player ride along with it.
 			other.transform.parent = transform;

@@ -117,14 +117,14 @@ public class ComputerElectrical : MonoBehaviour
 			}
 			if (this.step == 3) {
 				GUI.DrawTexture(new Rect(0f, 0f, 800f, 600f), this.screenTexture3);
-				if (!(this.timeBeforeChange >= Time.time)) {
+				if (this.timeBeforeChange < Time.time) {
 					this.step = 4;
 					this.timeBeforeChange = (int)(Time.time + 2f);
 				}
 			}
 			if (this.step == 4) {
 				GUI.DrawTexture(new Rect(0f, 0f, 800f, 600f), this.screenTexture4);
-				if (!(this.timeBeforeChange >= Time.time)) {
+				if (this.timeBeforeChange < Time.time) {
 					this.step = 5;
 					this.timeBeforeChange = (int)(Time.time + 2f);
 				}

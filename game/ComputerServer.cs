@@ -119,29 +119,29 @@ public class ComputerServer : MonoBehaviour
 			}
 			if (this.step == 2) {
 				GUI.DrawTexture(new Rect(0f, 0f, 800f, 600f), this.screenTexture2);
-				if (!(this.timeBeforeChange >= Time.time))
+				if (this.timeBeforeChange < Time.time)
 					this.step = 1;
 			}
 			if (this.step == 3) {
 				GUI.DrawTexture(new Rect(0f, 0f, 800f, 600f), this.screenTexture3);
-				if (!(this.timeBeforeChange >= Time.time))
+				if (this.timeBeforeChange < Time.time)
 					this.step = 1;
 			}
 			if (this.step == 4) {
 				GUI.DrawTexture(new Rect(0f, 0f, 800f, 600f), this.screenTexture4);
-				if (!(this.timeBeforeChange >= Time.time))
+				if (this.timeBeforeChange < Time.time)
 					this.step = 1;
 			}
 			if (this.step == 5) {
 				GUI.DrawTexture(new Rect(0f, 0f, 800f, 600f), this.screenTexture5);
-				if (!(this.timeBeforeChange >= Time.time))
+				if (this.timeBeforeChange < Time.time)
 					this.step = 1;
 			}
 			if (this.step == 6) {
 				GUI.DrawTexture(new Rect(0f, 0f, 800f, 600f), this.screenTexture6);
 				// Runs each time step 6 times out, so pressing the data button again repeats the
 				// subtitle and the spawn-point messages.
-				if (!(this.timeBeforeChange >= Time.time)) {
+				if (this.timeBeforeChange < Time.time) {
 					this.step = 1;
 					// With isDisplayed still true this toggles the screen shut and unpauses,
 					// provided computers stays powered.

@@ -40,7 +40,7 @@ public class DoorSasInt : MonoBehaviour
 				// Rewritten every frame of the sequence, so every door that checks this flag stays
 				// unpowered.
 				Boo.Lang.Runtime.RuntimeServices.SetProperty(this.generalScripts.GetComponent("ElectricalState"), "doors", false);
-				if (!(Time.time <= this.timeBetweenclips)) {
+				if (Time.time > this.timeBetweenclips) {
 					// count starts at 8. Even values light white and odd go black, so the flicker
 					// ends dark before count reaches 0.
 					if (this.count % 2 == 0)

@@ -34,7 +34,7 @@ public class ElectrifiedWater : MonoBehaviour
 		// One cooldown covers every collider in the trigger, so only one player or enemy takes
 		// damage per interval.
 		if (other.tag == "Player" || other.tag == "Ennemy")
-			if (!(Time.time <= this.timeBeforeHurt)) {
+			if (Time.time > this.timeBeforeHurt) {
 				if (other.tag == "Player")
 					this.damages = this.playerDamages;
 				else

@@ -46,7 +46,7 @@ public class PdaLook : MonoBehaviour
 		int objectiveOffset = 0;
 		// Below height 128 the second map texture is shown and the player blip shifts up 150
 		// pixels.
-		if (!(transform.position.y >= 128))
+		if (transform.position.y < 128)
 		{
 			texture = pdaTexture2;
 			playerOffset = -150;
@@ -56,7 +56,7 @@ public class PdaLook : MonoBehaviour
 		// the blip size.
 		float playerX = Screen.width / 2 - 375 + 25 + transform.position.x - 10;
 		float playerY = Screen.height / 2 + 275 - transform.position.z - 10 + playerOffset;
-		if (!(objectiveTransform.position.y >= 128))
+		if (objectiveTransform.position.y < 128)
 		{
 			objectiveOffset = -150;
 		}
@@ -64,7 +64,7 @@ public class PdaLook : MonoBehaviour
 		float objectiveY = Screen.height / 2 + 275 - objectiveTransform.position.z - 100 + objectiveOffset;
 		// Blips draw only once compteBlip has passed, then wait half a second, which makes them
 		// blink.
-		if (!(Time.time <= compteBlip))
+		if (Time.time > compteBlip)
 		{
 			Matrix4x4 matrix = GUI.matrix;
 			Vector2 pivotPoint = new Vector2(playerX + 10, playerY + 10);

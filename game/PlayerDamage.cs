@@ -43,15 +43,15 @@ public class PlayerDamage : MonoBehaviour
         // plays even when already dead.
         var i = Random.Range(0, 2);
         AudioSource.PlayClipAtPoint(painSound[i], transform.position);
-        if (!(hitPoints > 0))
+        if (hitPoints <= 0)
             return;
 
         hitPoints -= damage;
         // At 25 or below, every hit broadcasts StartHeart again.
-        if (!(hitPoints > 25))
+        if (hitPoints <= 25)
             BroadcastMessage("StartHeart");
 
-        if (!(hitPoints > 0))
+        if (hitPoints <= 0)
             Die();
     }
 
@@ -81,11 +81,11 @@ public class PlayerDamage : MonoBehaviour
     public virtual void Heal(int pointToGive)
     {
         hitPoints += pointToGive;
-        if (!(hitPoints <= maxHitPoints))
+        if (hitPoints > maxHitPoints)
             hitPoints = maxHitPoints;
 
         // Exactly 25 triggers both StartHeart on damage and StopHeart on heal.
-        if (!(hitPoints < 25))
+        if (hitPoints >= 25)
             BroadcastMessage("StopHeart");
     }
 
@@ -95,7 +95,7 @@ public class PlayerDamage : MonoBehaviour
             GUI.skin = gSkin;
         else
             Debug.Log("StartMenuGUI: GUI Skin object missing!");
-        if (dead && !(countBeforeButton >= Time.time))
+        if (dead && countBeforeButton < Time.time)
         {
             FrameListener.SetPause(true);
             GUI.DrawTexture(new Rect(0, 0, 800, 600), screenTexture1);
@@ -107,10 +107,10 @@ public class PlayerDamage : MonoBehaviour
         {
             // The bar width is a percentage used as pixels: 50 of 100 hit points gives 50 px.
             var HBlength = (hitPoints / maxHitPoints) * 100;
-            if (!(hitPoints > 25))
+            if (hitPoints <= 25)
             {
                 // While low, the two bar textures swap every 0.4 s to make the bar flash.
-                if (!(Time.time <= heartTime))
+                if (Time.time > heartTime)
                 {
                     if (textureChoice)
                         healthBarTexture = healthBarTexture1;

@@ -22,7 +22,7 @@ public class RocketLauncher : MonoBehaviour
     {
         // A shot needs more than reloadTime since the last one: after a shot at 1.0 with 0.5
         // reload, the next fires only after 1.5.
-        if (!(Time.time <= reloadTime + lastShot) && ammoCount > 0)
+        if (Time.time > reloadTime + lastShot && ammoCount > 0)
         {
             var instantiatedProjectile = (Rigidbody)Instantiate(projectile, transform.position, transform.rotation);
             instantiatedProjectile.velocity = transform.TransformDirection(new Vector3(0, 0, initialSpeed));
