@@ -185,14 +185,14 @@ public class AIZombieOld28022011 : MonoBehaviour
 			{
 				transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(direction), rotationSpeed * Time.deltaTime);
 				transform.eulerAngles = new Vector3(0, transform.eulerAngles.y, 0f);
-				Vector3 directionVector = transform.TransformDirection(Vector3.forward);
+				Vector3 forward = transform.TransformDirection(Vector3.forward);
 				// Speed scales with facing: 60 degrees off gives 0.5, so 1.5 units/s at speed 3;
 				// facing away gives 0 and it turns in place.
-				float directionLength = Vector3.Dot(directionVector, direction.normalized);
-				directionLength = Mathf.Clamp01(directionLength);
-				direction = directionVector * speed * directionLength;
+				float curSpeed = Vector3.Dot(forward, direction.normalized);
+				curSpeed = Mathf.Clamp01(curSpeed);
+				direction = forward * speed * curSpeed;
 				UnityScript.Lang.UnityRuntimeServices.Invoke(GetComponent(typeof(CharacterController)), "SimpleMove", new object[] { direction }, typeof(MonoBehaviour));
-				SendMessage("SetSpeed", speed * directionLength, SendMessageOptions.DontRequireReceiver);
+				SendMessage("SetSpeed", speed * curSpeed, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -207,22 +207,22 @@ public class AIZombieOld28022011 : MonoBehaviour
 		AutoWayPoint found = currentWaypoint;
 		// -10 is below any dot product, so the first connected waypoint other than the current one
 		// always replaces it; with none, the current one is returned.
-		float val = -10f;
-		IEnumerator enumerator1 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(currentWaypoint.connected);
+		float bestDot = -10f;
+		IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(currentWaypoint.connected);
 		AutoWayPoint connectedWayPoint;
 		Vector3 targetDirection;
 		float dot;
-		while (enumerator1.MoveNext())
+		while (enumerator.MoveNext())
 		{
-			connectedWayPoint = (AutoWayPoint) RuntimeServices.Coerce(enumerator1.Current, typeof(AutoWayPoint));
+			connectedWayPoint = (AutoWayPoint) RuntimeServices.Coerce(enumerator.Current, typeof(AutoWayPoint));
 			targetDirection = Vector3.Normalize(connectedWayPoint.transform.position - transform.position);
-			UnityScript.Lang.UnityRuntimeServices.Update(enumerator1, connectedWayPoint);
+			UnityScript.Lang.UnityRuntimeServices.Update(enumerator, connectedWayPoint);
 			dot = Vector3.Dot(targetDirection, forward);
-			if (dot > val && connectedWayPoint != currentWaypoint)
+			if (dot > bestDot && connectedWayPoint != currentWaypoint)
 			{
-				val = dot;
+				bestDot = dot;
 				found = connectedWayPoint;
-				UnityScript.Lang.UnityRuntimeServices.Update(enumerator1, connectedWayPoint);
+				UnityScript.Lang.UnityRuntimeServices.Update(enumerator, connectedWayPoint);
 			}
 		}
 		return found;

@@ -272,7 +272,7 @@ public class SaveGames : UnityEngine.MonoBehaviour
         // SaveGame.
         string[] records = items.Split("/"[0]);
         int length = UnityScript.Lang.Extensions.get_length(records);
-        for (int i = 0; i < length; i = checked(i + 1))
+        for (int i = 0; i < length; i++)
         {
             if (records[i] != string.Empty)
             {
@@ -307,7 +307,7 @@ public class SaveGames : UnityEngine.MonoBehaviour
             string[] doorNames;
             doorNames = openDoors.Split("/"[0]);
             length = UnityScript.Lang.Extensions.get_length(doorNames);
-            for (int i = 0; i < length; i = checked(i + 1))
+            for (int i = 0; i < length; i++)
             {
                 if (doorNames[i] != string.Empty)
                 {
@@ -369,7 +369,7 @@ public class SaveGames : UnityEngine.MonoBehaviour
         result = -1;
         int length;
         length = UnityScript.Lang.Extensions.get_length(this.totalList);
-        for (int i = 0; i < length; i = checked(i + 1))
+        for (int i = 0; i < length; i++)
         {
             if (RuntimeServices.EqualityOperator(this.totalList[i].name, prefabName)) result = i;
         }
