@@ -270,14 +270,14 @@ public class SaveGames : UnityEngine.MonoBehaviour
         // The stored string starts with '/', so the first segment is empty, which is why empty
         // segments are skipped. Each remaining segment splits on '*' into the 9 fields written by
         // SaveGame.
-        string[] records = items.Split("/"[0]);
+        string[] records = items.Split('/');
         int length = UnityScript.Lang.Extensions.get_length(records);
         for (int i = 0; i < length; i++)
         {
             if (records[i] != string.Empty)
             {
                 string[] fields;
-                fields = records[i].Split("*"[0]);
+                fields = records[i].Split('*');
                 float x;
                 x = UnityScript.Lang.UnityBuiltins.parseFloat(fields[2]);
                 float y;
@@ -305,7 +305,7 @@ public class SaveGames : UnityEngine.MonoBehaviour
         if (openDoors != string.Empty)
         {
             string[] doorNames;
-            doorNames = openDoors.Split("/"[0]);
+            doorNames = openDoors.Split('/');
             length = UnityScript.Lang.Extensions.get_length(doorNames);
             for (int i = 0; i < length; i++)
             {
@@ -337,18 +337,18 @@ public class SaveGames : UnityEngine.MonoBehaviour
         string[] pose;
         // Indices 0 to 2 are the position and 3 to 6 are the quaternion x, y, z, w, matching the
         // order used in SaveGame.
-        pose = UnityEngine.PlayerPrefs.GetString("playerPos").Split("/"[0]);
+        pose = UnityEngine.PlayerPrefs.GetString("playerPos").Split('/');
         this.playerObject.transform.position = new UnityEngine.Vector3(float.Parse(pose[0]), float.Parse(pose[1]), float.Parse(pose[2]));
         this.playerObject.transform.rotation = new UnityEngine.Quaternion(float.Parse(pose[3]), float.Parse(pose[4]), float.Parse(pose[5]), float.Parse(pose[6]));
         UnityEngine.GameObject mp5;
         mp5 = UnityEngine.GameObject.Find("Weapon Camera/MP5");
         string[] ammo;
-        ammo = UnityEngine.PlayerPrefs.GetString("mp5Ammo").Split("/"[0]);
+        ammo = UnityEngine.PlayerPrefs.GetString("mp5Ammo").Split('/');
         RuntimeServices.SetProperty(mp5.GetComponent("gunscript"), "clips", int.Parse(ammo[0]));
         RuntimeServices.SetProperty(mp5.GetComponent("gunscript"), "ammoLeft", int.Parse(ammo[1]));
         UnityEngine.GameObject shotgun;
         shotgun = UnityEngine.GameObject.Find("Weapon Camera/Shotgun");
-        ammo = UnityEngine.PlayerPrefs.GetString("shotgunAmmo").Split("/"[0]);
+        ammo = UnityEngine.PlayerPrefs.GetString("shotgunAmmo").Split('/');
         RuntimeServices.SetProperty(shotgun.GetComponent("gunscript"), "clips", int.Parse(ammo[0]));
         RuntimeServices.SetProperty(shotgun.GetComponent("gunscript"), "ammoLeft", int.Parse(ammo[1]));
         RuntimeServices.SetProperty(this.saveColliderElec1.GetComponent("saveElec"), "alreadySaved1", bool.Parse(UnityEngine.PlayerPrefs.GetString("saveColliderElecAlready1")));

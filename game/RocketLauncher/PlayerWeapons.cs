@@ -27,7 +27,7 @@ public class PlayerWeapons : MonoBehaviour
     public virtual void SelectWeapon(int index)
     {
         // Only the child at index stays active; an index past childCount deactivates every weapon.
-        for (int childIndex = 0; childIndex < transform.childCount; childIndex = childIndex + 1)
+        for (int childIndex = 0; childIndex < transform.childCount; childIndex++)
         {
             if (childIndex == index)
                 transform.GetChild(childIndex).gameObject.SetActiveRecursively(true);
